@@ -1,0 +1,6 @@
+public class ItemGameObject
+{
+    public static void Create()
+    {
+    }
+}

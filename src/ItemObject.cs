@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no state. Create is empty, so calling it has no effect.
+/// </summary>
+public class ItemObject
+{
+    public static void Create()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class ItemWinObject
+{
+    public static void Create()
+    {
+    }
+}
