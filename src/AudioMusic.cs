@@ -1,0 +1,8 @@
+/// <summary>
+/// Background tracks; values index AudioManager's MusicBackground.
+/// </summary>
+public enum AudioMusic
+{
+    Menu,
+    GamePlay
+}

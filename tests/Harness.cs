@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Boots the game as the start does, with its own prefs file, and types commands into it.
+public class Harness : IDisposable
+{
+    public readonly string prefs = Path.GetTempFileName();
+
+    public Harness(string scene = "Menu", string lang = "en_US.UTF-8")
+    {
+        Environment.SetEnvironmentVariable("LANG", lang);
+        File.Delete(prefs);
+        Boot(scene);
+    }
+
+    public void Boot(string scene) { Capture(() => Host.Boot(prefs, scene)); }
+
+    // The commands' output, what the game logged included.
+    public string Run(params string[] commands)
+    {
+        return Capture(() => { foreach (var c in commands) Host.Run(c); });
+    }
+
+    static string Capture(Action action)
+    {
+        var was = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { action(); } finally { Console.SetOut(was); }
+        return output.ToString();
+    }
+
+    public static T Get<T>(int k = 0) where T : MonoBehaviour { return (T)Host.Find(typeof(T).Name + "#" + k); }
+
+    public void Dispose() { File.Delete(prefs); }
+}
