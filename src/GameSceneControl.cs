@@ -224,7 +224,7 @@ public class GameSceneControl : MonoBehaviour {
 			txtCapDo.text = StringUI.TiengAnh.txtLevel.ToString ();
 			txtChar.text = StringUI.TiengAnh.txtChar.ToString ();
 			txtCoin.text = StringUI.TiengAnh.txtCoin.ToString ();
-			txtDiamon.text = StringUI.TiengAnh.txtCoin.ToString ();
+			txtDiamon.text = StringUI.TiengAnh.txtDiamon.ToString ();
 			txtCoinWinWin.text = StringUI.TiengAnh.txtCoin.ToString ();
 			txtDiamonWinWin.text = StringUI.TiengAnh.txtDiamon.ToString ();
 			txtDimonLose.text = StringUI.TiengAnh.txtDiamon.ToString ();
@@ -392,7 +392,7 @@ public class GameSceneControl : MonoBehaviour {
 		GamemanagerControll.instance.setCoin (SoLuongcoin);
 		// The number given to the label is computed on its own and is not read back from the saved
 		// total.
-		Utils.instance.RecieveCoin (100 * PlayerPrefs.GetInt ("levelUnlock"), txtCoinWin,0);
+		Utils.instance.RecieveCoin (50 * PlayerPrefs.GetInt ("levelUnlock"), txtCoinWin,0);
 		Debug.Log ("Coin after win : " + GamemanagerControll.instance.getCoin ());
 		StartCoroutine (showDiamo ());
 		
@@ -876,32 +876,31 @@ public class GameSceneControl : MonoBehaviour {
 					if (a == 0) {
 						obj.layer = LayerMask.NameToLayer ("Enemy1");
 						obj.GetComponent<MeshRenderer> ().sortingOrder = 7;
-						// In this wave IDEnemy is set from the lane index a, not from the prefab
-						// index.
-						obj.GetComponent<Enemy> ().IDEnemy = a;
+						// Every enemy of this wave takes the stats of its prefab's kind.
+						obj.GetComponent<Enemy> ().IDEnemy = temp;
 					}
 					if (a == 1) {
 						obj.layer = LayerMask.NameToLayer ("Enemy2");
 						obj.GetComponent<MeshRenderer> ().sortingOrder = 8;
-						obj.GetComponent<Enemy> ().IDEnemy = a;
+						obj.GetComponent<Enemy> ().IDEnemy = temp;
 					}
 					if (a == 2) {
 
 						obj.layer = LayerMask.NameToLayer ("Enemy3");
 						obj.GetComponent<MeshRenderer> ().sortingOrder = 9;
-						obj.GetComponent<Enemy> ().IDEnemy = a;
+						obj.GetComponent<Enemy> ().IDEnemy = temp;
 					}
 					if (a == 3) {
 
 						obj.layer = LayerMask.NameToLayer ("Enemy4");
 						obj.GetComponent<MeshRenderer> ().sortingOrder = 10;
-						obj.GetComponent<Enemy> ().IDEnemy = a;
+						obj.GetComponent<Enemy> ().IDEnemy = temp;
 					}
 					if (a == 4) {
 
 						obj.layer = LayerMask.NameToLayer ("Enemy5");
 						obj.GetComponent<MeshRenderer> ().sortingOrder = 11;
-						obj.GetComponent<Enemy> ().IDEnemy = a;
+						obj.GetComponent<Enemy> ().IDEnemy = temp;
 					}
 					ListNumberEnemy.Add (obj);
 				}

@@ -809,8 +809,7 @@ public class SelectLevelMap : MonoBehaviour {
         SceneManager.LoadScene("GamePlay");
     }
     /// <summary>
-    /// Levels 11 to 20 follow the same pattern. No NextStage method exists for levels 21 to 30,
-    /// even though Start has overlays for them.
+    /// Levels 11 to 30 follow the same pattern.
     /// </summary>
     public void NextStage11()
     {
@@ -873,6 +872,66 @@ public class SelectLevelMap : MonoBehaviour {
     {
         PlayerPrefs.SetInt("levelSelect", 20);
         Debug.Log("@@");
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage21()
+    {
+        PlayerPrefs.SetInt("levelSelect", 21);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage22()
+    {
+        PlayerPrefs.SetInt("levelSelect", 22);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage23()
+    {
+        PlayerPrefs.SetInt("levelSelect", 23);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage24()
+    {
+        PlayerPrefs.SetInt("levelSelect", 24);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage25()
+    {
+        PlayerPrefs.SetInt("levelSelect", 25);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage26()
+    {
+        PlayerPrefs.SetInt("levelSelect", 26);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage27()
+    {
+        PlayerPrefs.SetInt("levelSelect", 27);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage28()
+    {
+        PlayerPrefs.SetInt("levelSelect", 28);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage29()
+    {
+        PlayerPrefs.SetInt("levelSelect", 29);
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void NextStage30()
+    {
+        PlayerPrefs.SetInt("levelSelect", 30);
         SceneManager.LoadScene("GamePlay");
     }
 }

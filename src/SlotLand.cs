@@ -98,32 +98,31 @@ public class SlotLand : MonoBehaviour
                     AudioManager.instance.PlaySound(AudioSound.Plant);
 
                     // marklayer values 8 to 12 map to layers Player1 to Player5. Other values keep
-                    // the prefab's layer and PosMatrix. Each of these branches needs a Player
-                    // component on the object.
+                    // the prefab's layer and PosMatrix. Only a Player takes PosMatrix.
                     if (marklayer == 8)
                     {
                         player.layer = LayerMask.NameToLayer("Player1");
-                        player.GetComponent<Player>().PosMatrix = PosMatrix;
+                        if (player.tag == "Player1") player.GetComponent<Player>().PosMatrix = PosMatrix;
                     }
                     if (marklayer == 9)
                     {
                         player.layer = LayerMask.NameToLayer("Player2");
-                        player.GetComponent<Player>().PosMatrix = PosMatrix;
+                        if (player.tag == "Player1") player.GetComponent<Player>().PosMatrix = PosMatrix;
                     }
                     if (marklayer == 10)
                     {
                         player.layer = LayerMask.NameToLayer("Player3");
-                        player.GetComponent<Player>().PosMatrix = PosMatrix;
+                        if (player.tag == "Player1") player.GetComponent<Player>().PosMatrix = PosMatrix;
                     }
                     if (marklayer == 11)
                     {
                         player.layer = LayerMask.NameToLayer("Player4");
-                        player.GetComponent<Player>().PosMatrix = PosMatrix;
+                        if (player.tag == "Player1") player.GetComponent<Player>().PosMatrix = PosMatrix;
                     }
                     if (marklayer == 12)
                     {
                         player.layer = LayerMask.NameToLayer("Player5");
-                        player.GetComponent<Player>().PosMatrix = PosMatrix;
+                        if (player.tag == "Player1") player.GetComponent<Player>().PosMatrix = PosMatrix;
                     }
 
 

@@ -107,7 +107,7 @@ public class Assets
             go.AddComponent<MeshRenderer>();
             Box(go, 1f);
             var enemy = go.AddComponent<Enemy>();
-            enemy.Speed = 1f;
+            enemy.Speed = 0.4f;
             enemy.IDEnemy = i;
             enemy.ListTimeScale = new List<float> { 1f, 0.9f, 1.1f, 0.8f, 1.2f };
             enemy.effectNo = enemy.effectSmoke = enemy.effectVaCham = enemy.effectQuaiAtk = enemy.effectStar = effect;

@@ -144,6 +144,7 @@ public static class Scenes
             }
 
         var characters = Add<CharacterManager>("CharacterManager");
+        characters.gameObject.AddComponent<ChonItemHolder>();
         characters.listChar = Enumerable.Repeat(A.charSelect, A.charSelect.charobj.Length).ToList();
 
         var bar = Add<ManagerCharFocus>("ManagerCharFocus");

@@ -1,19 +1,21 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Boots the game as the start does, with its own prefs file, and types commands into it.
+// Boots the game as the start does, with its own prefs file (its lines "key=value" given), and
+// types commands into it.
 public class Harness : IDisposable
 {
     public readonly string prefs = Path.GetTempFileName();
 
-    public Harness(string scene = "Menu", string lang = "en_US.UTF-8")
+    public Harness(string scene = "Menu", string lang = "en_US.UTF-8", params string[] keys)
     {
         Environment.SetEnvironmentVariable("LANG", lang);
-        File.Delete(prefs);
+        File.WriteAllLines(prefs, keys);
         Boot(scene);
     }
 
@@ -25,6 +27,14 @@ public class Harness : IDisposable
         return Capture(() => { foreach (var c in commands) Host.Run(c); });
     }
 
+    // The lines of `show`.
+    public string[] Screen()
+    {
+        return Run("show").Split('\n', StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    public static T Get<T>(int k = 0) where T : MonoBehaviour { return (T)Host.Find(typeof(T).Name + "#" + k); }
+
     static string Capture(Action action)
     {
         var was = Console.Out;
@@ -33,8 +43,6 @@ public class Harness : IDisposable
         try { action(); } finally { Console.SetOut(was); }
         return output.ToString();
     }
-
-    public static T Get<T>(int k = 0) where T : MonoBehaviour { return (T)Host.Find(typeof(T).Name + "#" + k); }
 
     public void Dispose() { File.Delete(prefs); }
 }

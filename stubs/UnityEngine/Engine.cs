@@ -76,13 +76,20 @@ namespace UnityEngine
             routines.RemoveAll(r => r.it == null);
             foreach (var go in Live.ToList())
                 go.GetComponent<Animator>()?.Tick(Time.deltaTime);
+            // What the trigger messages destroy goes at the end of the same frame.
+            DestroyDue();
+            Physics2D.Step(Time.deltaTime);
+            DestroyDue();
+            if (nextScene != null) { var name = nextScene; nextScene = null; Load(name); }
+        }
+
+        static void DestroyDue()
+        {
             foreach (var d in doomed.Where(d => gameTime >= d.due - 1e-6).ToList())
             {
                 doomed.Remove(d);
                 DestroyNow(d.obj);
             }
-            Physics2D.Step(Time.deltaTime);
-            if (nextScene != null) { var name = nextScene; nextScene = null; Load(name); }
         }
 
         static List<MonoBehaviour> Behaviours()
