@@ -730,8 +730,38 @@ public class SelectLevelMap : MonoBehaviour {
         btnChonItem.SetActive(true);
     }
 
+    /// <summary>
+    /// The confirmation's yes: pays for the entry that ButtonBuy marked (entries 2 to 9 in
+    /// diamonds), adds one to it, counts the balance down and gives the booster panel the new
+    /// count: singles plus three for each pack.
+    /// </summary>
     public void confirmbuy() {
-
+        for (int i = 0; i < ShopManager.shopmanagerInstance.itemList.Count; i++)
+        {
+            Item item = ShopManager.shopmanagerInstance.itemList[i].item[i];
+            if (item.Id == ShopManager.shopmanagerInstance.idbuy && item.buy)
+            {
+                item.buy = false;
+                item.Soluong += 1;
+                if (i >= 2 && i <= 9)
+                {
+                    Diamon = GamemanagerControll.instance.getDiamon();
+                    Utils.instance.ExceptDiamon(item.DiamonBuy, txtDiamon, Diamon);
+                    Diamon -= item.DiamonBuy;
+                    GamemanagerControll.instance.setDiamon(Diamon);
+                }
+                else
+                {
+                    Coin = GamemanagerControll.instance.getCoin();
+                    Utils.instance.ExceptCoin(item.CoinBuy, txtCoin, Coin);
+                    Coin -= item.CoinBuy;
+                    GamemanagerControll.instance.setCoin(Coin);
+                }
+                int id = i / 2;
+                ChonItemManager.instance.UdpateItem(id, ManagerData.instance.ItemShop.item[id * 2].Soluong + (ManagerData.instance.ItemShop.item[(id * 2) + 1].Soluong * 3));
+            }
+        }
+        closeConfirm();
     }
 
     public void ShowPanelChonItem() {

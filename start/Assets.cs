@@ -151,5 +151,10 @@ public class Assets
         chon.imgTick = Part<Image>(chonItemButton, "imgTick");
         chon.imgTick.gameObject.SetActive(false);
         chon.txtSoLuongDamua = Part<Text>(chonItemButton, "txtSoLuongDamua");
+
+        shopRow = Prefab("ShopRow");
+        var row = shopRow.AddComponent<ItemHolder>();
+        Scenes.Wire(row);
+        row.ButtonBuy.AddComponent<ButtonBuy>();
     }
 }

@@ -28,7 +28,7 @@ public static class Scenes
 
     // Makes each unset GameObject, Text, Image, Slider or Transform field that the script shows to
     // the editor, named after the field; hides the named ones.
-    static void Wire(MonoBehaviour mb, params string[] hidden)
+    public static void Wire(MonoBehaviour mb, params string[] hidden)
     {
         foreach (var f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
         {
@@ -96,6 +96,8 @@ public static class Scenes
         var shop = Add<ShopManager>("ShopManager");
         shop.itemList = Enumerable.Repeat(A.shopItem, A.shopItem.item.Length).ToList();
         shop.imgConfirm = map.imgConfirm;
+        shop.ObjItem = A.shopRow;
+        shop.pos = Assets.Child(map.panelShop, "ShopList").transform;
         Wire(shop);
         Nest(shop, "imgConfirm", "txtConfirm1", "txtConfirm2");
 

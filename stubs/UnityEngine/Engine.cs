@@ -198,6 +198,7 @@ namespace UnityEngine
             if (src == null) return (Object)Copy(original);
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var copy = CopyTree(src, map);
+            copy.name = src.name + "(Clone)";
             foreach (var c in map.Values.OfType<Component>().ToList()) Remap(c, map);
             copy.transform.parentT = null;
             if (parent != null) { copy.transform.parentT = parent; parent.children.Add(copy.transform); }
@@ -209,7 +210,6 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
         {
             var dst = (GameObject)Copy(src);
-            dst.name = src.name + "(Clone)";
             dst.prefab = dst.kept = false;
             dst.components = new List<Component>();
             map[src] = dst;
