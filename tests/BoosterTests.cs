@@ -1,0 +1,109 @@
+using UnityEngine;
+using Xunit;
+
+public class BoosterTests
+{
+    static GameSceneControl Game { get { return GameSceneControl.instance; } }
+    static ItemGamePlay[] Bar { get { return Host.assets.itemGame.ItemPlay; } }
+
+    // Level 1 with a Slasher on the first slot; the boosters given are bought and ticked.
+    static Harness Level1(params int[] shopEntries)
+    {
+        var h = new Harness("Menu", "en_US.UTF-8", "Coin=1000", "Diamon=100", "dachoigameroi=1");
+        h.Run("wait 0.2", "Menu.goShop");
+        foreach (var k in shopEntries) h.Run("ButtonBuy#" + k + ".BuyItem", "SelectLevelMap.confirmbuy");
+        h.Run("SelectLevelMap.ShowPanelChonItem");
+        foreach (var k in shopEntries) h.Run("ChonItemHolder#" + k / 2 + ".Chon");
+        h.Run("SelectLevelMap.NextStage1", "CharacterManager.ChonChar 1", "wait 0.2", "GameSceneControl.ClosePanelChonChar");
+        h.Run("drag CharBtnFocusHolder#0 SlotLand#0", "wait 0.1");
+        return h;
+    }
+
+    [Fact]
+    public void BoostersRaiseACharactersStats()
+    {
+        using var h = Level1(1, 2, 4);
+        var slasher = Harness.Get<SlotLand>(0).player.GetComponent<Slasher>();
+        var item = Host.assets.infor.inforItem;
+        int mau = slasher.Mau, giap = slasher.Giap, tancong = slasher.TanCong;
+
+        h.Run("drag ItemGameHolder#0 SlotLand#0");
+        Assert.Equal(mau + item.ItemMau, slasher.Mau);
+        Assert.Contains("effect(Clone)", h.Screen());
+        Assert.InRange(Bar[0].Num, 0, 2);
+        Assert.Equal(Bar[0].Num, Host.assets.chonItem.itemChon[0].SoluongDamua);
+        Assert.Equal("" + Bar[0].Num, ItemGameManager.instance.ListItemHolderGame[0].txtNum.text);
+
+        h.Run("drag ItemGameHolder#1 SlotLand#0", "drag ItemGameHolder#2 SlotLand#0");
+        Assert.Equal(giap + item.ItemBaove, slasher.Giap);
+        Assert.Equal(tancong + item.ItemTangCong, slasher.TanCong);
+        Assert.Equal(0, Bar[1].Num);
+
+        // Spent, or never ticked: no drag.
+        h.Run("drag ItemGameHolder#1 SlotLand#0", "drag ItemGameHolder#3 SlotLand#0");
+        Assert.Equal(giap + item.ItemBaove, slasher.Giap);
+        Assert.False(ItemGameManager.instance.ListItemHolderGame[3].enabled);
+    }
+
+    [Fact]
+    public void BoostersHurtAndFreezeEnemies()
+    {
+        using var h = Level1(6, 8);
+        while (Game.ListNumberEnemy.Count < 2) h.Run("wait 0.1");
+        var first = Game.ListNumberEnemy[0].GetComponent<Enemy>();
+        var second = Game.ListNumberEnemy[1].GetComponent<Enemy>();
+        h.Run("wait 0.5");
+        int mau = second.Mau;
+
+        h.Run("drag ItemGameHolder#4 Enemy#0");
+        Assert.Equal(0, Bar[4].Num);
+        float x = first.transform.position.x;
+        h.Run("wait 2.5");
+        Assert.Equal(x, first.transform.position.x);
+        h.Run("wait 1");
+        Assert.True(first.transform.position.x < x);
+
+        h.Run("drag ItemGameHolder#3 Enemy#1");
+        Assert.Equal(System.Math.Max(0, mau - Host.assets.infor.inforItem.ItemSet), second.Mau);
+        Assert.Equal(0, Bar[3].Num);
+    }
+
+    [Fact]
+    public void ShovelRemovesACharacterAndFreesItsSlot()
+    {
+        using var h = Level1();
+        var slot = Harness.Get<SlotLand>(0);
+        var placed = slot.player;
+        h.Run("drag XengControl#0 SlotLand#0");
+        Assert.True(placed == null);
+        Assert.False(slot.State);
+        h.Run("wait 7", "drag CharBtnFocusHolder#0 SlotLand#0");
+        Assert.True(slot.player != null && slot.State);
+    }
+
+    [Fact]
+    public void RewardVideoPaysOnlyThroughALoadedAd()
+    {
+        using var h = new Harness("Menu");
+        h.Run("wait 0.2", "Menu.goPlay", "SelectLevelMap.NextStage1", "GameSceneControl.XemVideo");
+        Assert.Contains("panelXemVideo", h.Screen());
+        h.Run("GameSceneControl.XemQC", "wait 0.4");
+        Assert.Contains("txtError: " + StringUI.TiengAnh.txtError, h.Screen());
+        h.Run("wait 0.2");
+        Assert.DoesNotContain("LoiKetNoi", h.Screen());
+        Assert.Equal(5, GamemanagerControll.instance.getDiamon());
+
+        MobileRewardAd.instance.rewardBasedVideoAd.Load();
+        h.Run("GameSceneControl.XemQC");
+        Assert.Equal(20, GamemanagerControll.instance.getDiamon());
+        Assert.Contains("PanelSucssec", h.Screen());
+        Assert.DoesNotContain("panelXemVideo", h.Screen());
+        MobileRewardAd.instance.rewardBasedVideoAd.Load();
+        h.Run("GameSceneControl.XemQC");
+        Assert.Equal(20, GamemanagerControll.instance.getDiamon());
+
+        MobileRewardAd.instance.rewardBasedVideoAd.Load();
+        h.Run("GameSceneControl.closePanelXemVideo", "GameSceneControl.XemQC");
+        Assert.Equal(35, GamemanagerControll.instance.getDiamon());
+    }
+}
