@@ -108,7 +108,6 @@ public class Assets
             Box(go, 1f);
             var enemy = go.AddComponent<Enemy>();
             enemy.Speed = 0.4f;
-            enemy.IDEnemy = i;
             enemy.ListTimeScale = new List<float> { 1f, 0.9f, 1.1f, 0.8f, 1.2f };
             enemy.effectNo = enemy.effectSmoke = enemy.effectVaCham = enemy.effectQuaiAtk = enemy.effectStar = effect;
             enemies.Add(go);

@@ -3,10 +3,7 @@
 // end of the frame) and UnityEngine.Audio (imported by AudioManager, nothing used).
 namespace UnityEngine.EventSystems
 {
-    public class PointerEventData
-    {
-        public Vector2 position;
-    }
+    public class PointerEventData { }
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }

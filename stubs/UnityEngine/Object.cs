@@ -44,7 +44,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         internal bool live { get { return !destroyed && !transform.root.gameObject.prefab; } }
 
@@ -131,10 +130,7 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-    }
+    public class ScriptableObject : Object { }
 
     public class SerializeField : System.Attribute { }
 
