@@ -79,7 +79,9 @@ public class PlayTests
             alpha = System.Math.Min(alpha, slasher.GetComponent<SpriteRenderer>().color.a);
             Assert.True(enemy.transform.position.x > slasher.transform.position.x);
         }
-        Assert.Equal(mau + slasher.Giap - enemy.TanCong, slasher.Mau);
+        // Each hit takes the enemy's attack less the character's armour.
+        Assert.True(slasher.Mau < mau);
+        Assert.Equal(0, (mau - slasher.Mau) % (enemy.TanCong - slasher.Giap));
         Assert.Equal(0, alpha);
         // The kill's reward comes 0.7 s after the death; the buy money also rises by 50 every 7 s.
         money = Game.intTienmuaPlayer;

@@ -92,7 +92,7 @@ namespace UnityEngine
             get { return parentT == null ? localPosition : parentT.position + localPosition; }
             set { localPosition = parentT == null ? value : value - parentT.position; }
         }
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
+        public Transform parent { get { return parentT; } }
         public Transform root { get { return parentT == null ? this : parentT.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }

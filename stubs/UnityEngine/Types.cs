@@ -57,7 +57,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        public static System.Random source = new System.Random();
+        static readonly System.Random source = new System.Random();
         // The top is excluded; an empty range gives its bottom.
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
     }
@@ -123,7 +123,6 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value;
         static readonly string[] names = { "Default", "", "", "", "", "", "", "", "Enemy1", "Enemy2", "Enemy3", "Enemy4", "Enemy5", "Player1", "Player2", "Player3", "Player4", "Player5" };
         public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
     }
