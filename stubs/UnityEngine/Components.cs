@@ -112,7 +112,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
         public Color color = new Color(1, 1, 1, 1);
     }
 

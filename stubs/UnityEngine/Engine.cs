@@ -54,10 +54,11 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Live { get { return all.Where(g => g.live); } }
 
-        public static void Frame(float dt = 0.02f)
+        // One frame of 0.02 s.
+        public static void Frame()
         {
             frameCount++;
-            Time.deltaTime = dt * Time.timeScale;
+            Time.deltaTime = 0.02f * Time.timeScale;
             gameTime += Time.deltaTime;
             foreach (var mb in Behaviours())
             {
