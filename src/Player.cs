@@ -217,20 +217,6 @@ public class Player : MonoBehaviour
             Destroy(objEffect, 0.5f);
             ItemGameManager.instance.drag = false;
             collision.gameObject.GetComponent<Collider2D>().enabled = false;
-            // With 3 left, the label shows 2 and both stored counts drop by one. At zero or below,
-            // all three are forced to 0.
-            if (ItemGameManager.instance.ListItemGame[IDdrag].ItemPlay[IDdrag].Num > 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[IDdrag].txtNum.text = string.Empty + (ItemGameManager.instance.ListItemGame[IDdrag].ItemPlay[IDdrag].Num - 1);
-                ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua = ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua - 1;
-                ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num = ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num - 1;
-            }
-            else if (ItemGameManager.instance.ListItemGame[IDdrag].ItemPlay[IDdrag].Num <= 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[IDdrag].txtNum.text = string.Empty + 0;
-                ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua = 0;
-                ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num = 0;
-            }
             collision.gameObject.SetActive(false);
         }
         if (collision.tag == "itembaove")
@@ -243,18 +229,6 @@ public class Player : MonoBehaviour
             Giap = Giap + ManagerData.instance.ManagerGamePlay.inforItem.ItemBaove;
             ItemGameManager.instance.drag = false;
             collision.gameObject.GetComponent<Collider2D>().enabled = false;
-            if (ItemGameManager.instance.ListItemGame[IDdrag].ItemPlay[IDdrag].Num > 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[IDdrag].txtNum.text = string.Empty + (ItemGameManager.instance.ListItemGame[IDdrag].ItemPlay[IDdrag].Num - 1);
-                ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua = ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua - 1;
-                ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num = ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num - 1;
-            }
-            else if (ItemGameManager.instance.ListItemGame[IDdrag].ItemPlay[IDdrag].Num <= 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[IDdrag].txtNum.text = string.Empty + 0;
-                ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua = 0;
-                ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num = 0;
-            }
             collision.gameObject.SetActive(false);
         }
         if (collision.tag == "itemtancong")
@@ -266,18 +240,6 @@ public class Player : MonoBehaviour
             ItemGameManager.instance.drag = false;
             TanCong = TanCong + ManagerData.instance.ManagerGamePlay.inforItem.ItemTangCong;
             collision.gameObject.GetComponent<Collider2D>().enabled = false;
-            if (ItemGameManager.instance.ListItemGame[IDdrag].ItemPlay[IDdrag].Num > 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[IDdrag].txtNum.text = string.Empty + (ItemGameManager.instance.ListItemGame[IDdrag].ItemPlay[IDdrag].Num - 1);
-                ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua = ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua - 1;
-                ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num = ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num - 1;
-            }
-            else
-            {
-                ItemGameManager.instance.ListItemHolderGame[IDdrag].txtNum.text = string.Empty + 0;
-                ManagerData.instance.ItemChon.itemChon[IDdrag].SoluongDamua = 0;
-                ManagerData.instance.ItemGamePlay.ItemPlay[IDdrag].Num = 0;
-            }
             collision.gameObject.SetActive(false);
         }
     }

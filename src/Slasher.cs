@@ -144,20 +144,6 @@ public class Slasher : MonoBehaviour
             // Disabling the item's collider stops a further exit from applying the same boost
             // twice.
             collision.gameObject.GetComponent<Collider2D>().enabled = false;
-            // Stock drops by one while above zero and is clamped to 0 otherwise.
-            if (ItemGameManager.instance.ListItemGame[id].ItemPlay[id].Num > 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[id].txtNum.text = "" + (ItemGameManager.instance.ListItemGame[id].ItemPlay[id].Num - 1);
-                ManagerData.instance.ItemChon.itemChon[id].SoluongDamua -= 1;
-                ManagerData.instance.ItemGamePlay.ItemPlay[id].Num -= 1;
-
-            }
-            else if (ItemGameManager.instance.ListItemGame[id].ItemPlay[id].Num <= 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[id].txtNum.text = "" + 0;
-                ManagerData.instance.ItemChon.itemChon[id].SoluongDamua = 0;
-                ManagerData.instance.ItemGamePlay.ItemPlay[id].Num = 0;
-            }
         }
         if (collision.tag == "itembaove")
         {
@@ -168,19 +154,6 @@ public class Slasher : MonoBehaviour
             Giap += ManagerData.instance.ManagerGamePlay.inforItem.ItemBaove;
             ItemGameManager.instance.drag = false;
             collision.gameObject.GetComponent<Collider2D>().enabled = false;
-            if (ItemGameManager.instance.ListItemGame[id].ItemPlay[id].Num > 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[id].txtNum.text = "" + (ItemGameManager.instance.ListItemGame[id].ItemPlay[id].Num - 1);
-                ManagerData.instance.ItemChon.itemChon[id].SoluongDamua -= 1;
-                ManagerData.instance.ItemGamePlay.ItemPlay[id].Num -= 1;
-
-            }
-            else if (ItemGameManager.instance.ListItemGame[id].ItemPlay[id].Num <= 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[id].txtNum.text = "" + 0;
-                ManagerData.instance.ItemChon.itemChon[id].SoluongDamua = 0;
-                ManagerData.instance.ItemGamePlay.ItemPlay[id].Num = 0;
-            }
         }
         if (collision.tag == "itemtancong")
         {
@@ -191,19 +164,6 @@ public class Slasher : MonoBehaviour
             ItemGameManager.instance.drag = false;
             TanCong += ManagerData.instance.ManagerGamePlay.inforItem.ItemTangCong;
             collision.gameObject.GetComponent<Collider2D>().enabled = false;
-            if (ItemGameManager.instance.ListItemGame[id].ItemPlay[id].Num > 0)
-            {
-                ItemGameManager.instance.ListItemHolderGame[id].txtNum.text = "" + (ItemGameManager.instance.ListItemGame[id].ItemPlay[id].Num - 1);
-                ManagerData.instance.ItemChon.itemChon[id].SoluongDamua -= 1;
-                ManagerData.instance.ItemGamePlay.ItemPlay[id].Num -= 1;
-
-            }
-            else
-            {
-                ItemGameManager.instance.ListItemHolderGame[id].txtNum.text = "" + 0;
-                ManagerData.instance.ItemChon.itemChon[id].SoluongDamua = 0;
-                ManagerData.instance.ItemGamePlay.ItemPlay[id].Num = 0;
-            }
         }
     }
     public void TruMauPlayer(int value)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -27,17 +28,19 @@ public class BoosterTests
         var item = Host.assets.infor.inforItem;
         int mau = slasher.Mau, giap = slasher.Giap, tancong = slasher.TanCong;
 
+        // One drop costs one: the bar reads 3 1 1, then 2 1 1, then 2 0 0.
         h.Run("drag ItemGameHolder#0 SlotLand#0");
         Assert.Equal(mau + item.ItemMau, slasher.Mau);
         Assert.Contains("effect(Clone)", h.Screen());
-        Assert.InRange(Bar[0].Num, 0, 2);
-        Assert.Equal(Bar[0].Num, Host.assets.chonItem.itemChon[0].SoluongDamua);
-        Assert.Equal("" + Bar[0].Num, ItemGameManager.instance.ListItemHolderGame[0].txtNum.text);
+        Assert.Equal(2, Bar[0].Num);
+        Assert.Equal(2, Host.assets.chonItem.itemChon[0].SoluongDamua);
+        Assert.Equal("2", ItemGameManager.instance.ListItemHolderGame[0].txtNum.text);
+        Assert.Equal("1", ItemGameManager.instance.ListItemHolderGame[1].txtNum.text);
 
         h.Run("drag ItemGameHolder#1 SlotLand#0", "drag ItemGameHolder#2 SlotLand#0");
         Assert.Equal(giap + item.ItemBaove, slasher.Giap);
         Assert.Equal(tancong + item.ItemTangCong, slasher.TanCong);
-        Assert.Equal(0, Bar[1].Num);
+        Assert.Equal(new[] { "2", "0", "0" }, new[] { 0, 1, 2 }.Select(k => ItemGameManager.instance.ListItemHolderGame[k].txtNum.text));
 
         // Spent, or never ticked: no drag.
         h.Run("drag ItemGameHolder#1 SlotLand#0", "drag ItemGameHolder#3 SlotLand#0");
@@ -63,8 +66,12 @@ public class BoosterTests
         h.Run("wait 1");
         Assert.True(first.transform.position.x < x);
 
-        h.Run("drag ItemGameHolder#3 Enemy#1");
-        Assert.Equal(System.Math.Max(0, mau - Host.assets.infor.inforItem.ItemSet), second.Mau);
+        // The damage booster kills it, and its buy money is paid.
+        int money = Game.intTienmuaPlayer;
+        h.Run("drag ItemGameHolder#3 Enemy#1", "wait 1");
+        Assert.True(mau <= Host.assets.infor.inforItem.ItemSet);
+        Assert.True(second == null);
+        Assert.Equal(money + Host.assets.infor.inforEnemy[second.IDEnemy].TienThuDuocKhiDie, Game.intTienmuaPlayer);
         Assert.Equal(0, Bar[3].Num);
     }
 

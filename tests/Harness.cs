@@ -21,10 +21,13 @@ public class Harness : IDisposable
 
     public void Boot(string scene) { Capture(() => Host.Boot(prefs, scene)); }
 
-    // The commands' output, what the game logged included.
+    // The commands' output, what the game logged included; an exception that the game printed
+    // fails the test.
     public string Run(params string[] commands)
     {
-        return Capture(() => { foreach (var c in commands) Host.Run(c); });
+        var output = Capture(() => { foreach (var c in commands) Host.Run(c); });
+        Assert.DoesNotContain("Exception", output);
+        return output;
     }
 
     // The lines of `show`.

@@ -95,6 +95,17 @@ namespace UnityEngine
             foreach (var p in began) { Tell(p.Item1, p.Item2, "OnTriggerEnter2D"); Tell(p.Item2, p.Item1, "OnTriggerEnter2D"); }
         }
 
+        // A destroyed object's colliders stop overlapping at once: the exits are sent while it
+        // still holds its components, as in Unity.
+        internal static void Leave(GameObject go)
+        {
+            foreach (var p in pairs.Where(p => p.Item1.gameObject == go || p.Item2.gameObject == go).ToList())
+            {
+                pairs.Remove(p);
+                Tell(p.Item1, p.Item2, "OnTriggerExit2D"); Tell(p.Item2, p.Item1, "OnTriggerExit2D");
+            }
+        }
+
         static void Tell(Collider2D to, Collider2D other, string message)
         {
             if (to.gameObject.destroyed) return;

@@ -39,8 +39,8 @@ namespace UnityEngine
         // Builds the named scene: every object that DontDestroyOnLoad did not keep goes first.
         public static void Load(string name)
         {
-            foreach (var go in all.Where(g => g.transform.parent == null && !g.kept && !g.prefab).ToList()) DestroyNow(go);
             Physics2D.pairs.Clear();
+            foreach (var go in all.Where(g => g.transform.parent == null && !g.kept && !g.prefab).ToList()) DestroyNow(go);
             SceneName = name;
             SceneLoads++;
             var first = all.Count;
@@ -176,6 +176,7 @@ namespace UnityEngine
             if (obj.destroyed) return;
             if (obj is GameObject go)
             {
+                Physics2D.Leave(go);
                 foreach (var child in go.transform.children.ToList()) DestroyNow(child.gameObject);
                 foreach (var c in go.components.ToList()) DestroyNow(c);
                 go.destroyed = true;
