@@ -732,8 +732,8 @@ public class SelectLevelMap : MonoBehaviour {
 
     /// <summary>
     /// The confirmation's yes: pays for the entry that ButtonBuy marked (entries 2 to 9 in
-    /// diamonds), adds one to it, counts the balance down and gives the booster panel the new
-    /// count: singles plus three for each pack.
+    /// diamonds), adds one to it, counts the balance down and adds one (a single) or three (a
+    /// pack) to the booster's count, which the panel shows now and on the next visit.
     /// </summary>
     public void confirmbuy() {
         for (int i = 0; i < ShopManager.shopmanagerInstance.itemList.Count; i++)
@@ -758,7 +758,9 @@ public class SelectLevelMap : MonoBehaviour {
                     GamemanagerControll.instance.setCoin(Coin);
                 }
                 int id = i / 2;
-                ChonItemManager.instance.UdpateItem(id, ManagerData.instance.ItemShop.item[id * 2].Soluong + (ManagerData.instance.ItemShop.item[(id * 2) + 1].Soluong * 3));
+                int soluong = ChonItemManager.instance.ListItemChon[id].itemChon[id].SoluongDamua + (i % 2 == 0 ? 1 : 3);
+                ChonItemManager.instance.UdpateItem(id, soluong);
+                ManagerData.instance.ItemGamePlay.ItemPlay[id].Num = soluong;
             }
         }
         closeConfirm();

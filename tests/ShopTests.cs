@@ -48,8 +48,17 @@ public class ShopTests
         h.Run("SelectLevelMap.ShowPanelChonItem");
         Assert.Equal(new[] { "txtSoLuongDamua: 5", "txtSoLuongDamua: 1" }, h.Screen().Where(l => l.StartsWith("txtSoLuongDamua")).Take(2));
 
-        h.Run("SelectLevelMap.Backmenu", "Menu.goPlay");
+        // A later visit adds to what is owned (5 + 1), and so does a level's leftover (6 - 1 + 3).
+        h.Run("SelectLevelMap.Backmenu", "Menu.goShop");
         Assert.Contains("txtCoin: 550", h.Screen());
+        h.Run("ButtonBuy#0.BuyItem", "SelectLevelMap.confirmbuy", "SelectLevelMap.ShowPanelChonItem");
+        Assert.Equal("6", ChonItemManager.instance.ListItemChonHolder[0].txtSoLuongDamua.text);
+        h.Run("ChonItemHolder#0.Chon", "SelectLevelMap.NextStage1", "CharacterManager.ChonChar 1", "wait 0.2", "GameSceneControl.ClosePanelChonChar",
+            "drag CharBtnFocusHolder#0 SlotLand#0", "wait 0.1", "drag ItemGameHolder#0 SlotLand#0", "GameSceneControl.Shop");
+        h.Run("ButtonBuy#1.BuyItem", "SelectLevelMap.confirmbuy", "SelectLevelMap.ShowPanelChonItem");
+        Assert.Equal("8", ChonItemManager.instance.ListItemChonHolder[0].txtSoLuongDamua.text);
+        h.Run("ChonItemHolder#0.Chon", "SelectLevelMap.NextStage1");
+        Assert.Equal("8", ItemGameManager.instance.ListItemHolderGame[0].txtNum.text);
     }
 
     [Fact]
