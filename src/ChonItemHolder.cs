@@ -147,8 +147,8 @@ public class ChonItemHolder : MonoBehaviour
         // Slot state is read 0.1 s after the coroutine starts, not at the moment it is called.
         yield return new WaitForSeconds(0.1f);
 
-        // Fills every slot that is not yet shown and has a chosen ID other than -1. One pass can
-        // put character k into several slots.
+        // Fills every slot that is not yet shown and has a chosen ID other than -1, each with its
+        // own chosen character.
         for (int i = 0; i < ManagerCharFocus.instance.ListBtn.Count; i++)
         {
             // ListBtn, ListHolder and ListIDChon must all have at least ListBtn.Count entries, and
@@ -156,15 +156,15 @@ public class ChonItemHolder : MonoBehaviour
             if (ManagerCharFocus.instance.ListBtn[i].charbtn[i].dahienthi == false && CharacterManager.instance.ListIDChon[i] != -1)
             {
                 (ManagerCharFocus.instance.ListHolder[i].GetComponent<Button>()).image.overrideSprite
-                    = CharacterManager.instance.listChar[k].charobj[k].Character;
+                    = CharacterManager.instance.listChar[CharacterManager.instance.ListIDChon[i]].charobj[CharacterManager.instance.ListIDChon[i]].Character;
 
                 // Marking the slot shown makes later AddChar calls skip it until ClearChar resets
                 // it.
                 ManagerCharFocus.instance.ListBtn[i].charbtn[i].dahienthi = true;
 
-                ManagerCharFocus.instance.ListBtn[i].charbtn[i].IDSelect = k;
+                ManagerCharFocus.instance.ListBtn[i].charbtn[i].IDSelect = CharacterManager.instance.ListIDChon[i];
 
-                ManagerCharFocus.instance.ListHolder[i].UpdateCharForcus(k);
+                ManagerCharFocus.instance.ListHolder[i].UpdateCharForcus(CharacterManager.instance.ListIDChon[i]);
             }
         }
 
@@ -190,6 +190,10 @@ public class ChonItemHolder : MonoBehaviour
                 CharacterManager.instance.ListIDChon[i] = -1;
 
                 ManagerCharFocus.instance.ListBtn[i].charbtn[i].dahienthi = false;
+
+                // The freed slot's button is off, as ManagerCharFocus.Full leaves an empty one.
+                ManagerCharFocus.instance.ListHolder[i].enabled = false;
+                ManagerCharFocus.instance.ListHolder[i].ImgGold.gameObject.SetActive(false);
             }
         }
 

@@ -134,7 +134,8 @@ public class SlotLand : MonoBehaviour
                 {
                     //Show thông báo ko đủ tiền
                     Debug.Log("Khong du tien");
-                    // When funds are short, nothing is spent and the preview stays.
+                    // When funds are short, nothing is spent and the preview goes.
+                    Destroy(preview);
                     GameSceneControl.instance.ShowThongBao();
                     return;
                 }

@@ -66,12 +66,14 @@ public class BoosterTests
         h.Run("wait 1");
         Assert.True(first.transform.position.x < x);
 
-        // The damage booster kills it, and its buy money is paid.
-        int money = Game.intTienmuaPlayer;
+        // The damage booster kills it, and its buy money is paid (as for any kill the Slasher makes
+        // meanwhile).
+        int money = Game.intTienmuaPlayer, kills = Game.TempDem;
         h.Run("drag ItemGameHolder#3 Enemy#1", "wait 1");
         Assert.True(mau <= Host.assets.infor.inforItem.ItemSet);
         Assert.True(second == null);
-        Assert.Equal(money + Host.assets.infor.inforEnemy[second.IDEnemy].TienThuDuocKhiDie, Game.intTienmuaPlayer);
+        Assert.InRange(Game.TempDem - kills, 1, 2);
+        Assert.Equal(money + (Game.TempDem - kills) * Host.assets.infor.inforEnemy[second.IDEnemy].TienThuDuocKhiDie, Game.intTienmuaPlayer);
         Assert.Equal(0, Bar[3].Num);
     }
 

@@ -54,7 +54,8 @@ public class GamePlayTests
         Assert.DoesNotContain("txtThongBaoChonChar", h.Screen());
         Assert.Contains("panelSelectChar", h.Screen());
 
-        h.Run("CharacterManager.ChonChar 0", "wait 0.2", "CharacterManager.ChonChar 3", "wait 0.2");
+        // Two quick choices: each bar slot gets its own character.
+        h.Run("CharacterManager.ChonChar 0", "CharacterManager.ChonChar 3", "wait 0.2");
         var bar = ManagerCharFocus.instance.ListHolder;
         Assert.Equal("Character0", bar[0].GetComponent<Button>().image.overrideSprite.name);
         Assert.Equal("Character3", bar[1].GetComponent<Button>().image.overrideSprite.name);
@@ -63,6 +64,7 @@ public class GamePlayTests
 
         h.Run("CharacterManager.ChonChar 0", "wait 0.2");
         Assert.Equal("CharSlot", bar[0].GetComponent<Button>().image.overrideSprite.name);
+        Assert.False(bar[0].enabled || bar[0].ImgGold.gameObject.activeSelf);
         Assert.False(Host.assets.charSelect.charobj[0].Chon);
         foreach (var k in new[] { 4, 5, 6, 7, 8 }) h.Run("CharacterManager.ChonChar " + k, "wait 0.2");
         Assert.Equal(new[] { 4, 3, 5, 6, 7 }, CharacterManager.instance.ListIDChon);
@@ -74,6 +76,8 @@ public class GamePlayTests
         Assert.Contains("panelCharFucos", screen);
         Assert.Contains("panelItem", screen);
         Assert.True(GameSceneControl.instance.slider.value > 0);
+        h.Run("drag CharBtnFocusHolder#0 SlotLand#0");
+        Assert.Equal("Character4(Clone)", Harness.Get<SlotLand>(0).player.name);
     }
 
     [Theory]
@@ -122,5 +126,6 @@ public class GamePlayTests
         Assert.False(Harness.Get<SlotLand>(0).State);
         Assert.Equal("txtTienmuaplayer: 100", Money(h));
         Assert.Contains("txtThongBao", h.Screen());
+        Assert.DoesNotContain("Preview8(Clone)", h.Screen());
     }
 }
