@@ -100,15 +100,34 @@ public static class Host
 
     static bool Enabled(MonoBehaviour c) { return c != null && c.enabled && c.gameObject.activeInHierarchy; }
 
-    // A button press: the public method, with the int argument where given, then a frame.
+    // The methods that the scenes' buttons call; NextStage stands for NextStage1 to NextStage30.
+    static readonly string[] buttons =
+    {
+        "Menu.showpanel", "Menu.closepanel", "Menu.goPlay", "Menu.goShop", "Menu.exit", "Menu.OffSound", "Menu.OnSound",
+        "SelectLevelMap.ShowPanelShop", "SelectLevelMap.ClosePanelShop", "SelectLevelMap.Backmenu", "SelectLevelMap.showConfirm",
+        "SelectLevelMap.closeConfirm", "SelectLevelMap.confirmbuy", "SelectLevelMap.ShowPanelChonItem",
+        "SelectLevelMap.ClosePanelChonItem", "SelectLevelMap.NextStage", "ButtonBuy.BuyItem", "ChonItemHolder.Chon",
+        "ChonItemManager.close", "CharacterManager.ChonChar", "GameSceneControl.XemVideo", "GameSceneControl.XemQC",
+        "GameSceneControl.closePanelXemVideo", "GameSceneControl.RePlay", "GameSceneControl.PauseGame",
+        "GameSceneControl.ResumeGame", "GameSceneControl.ClosePanelChonChar", "GameSceneControl.GoHome",
+        "GameSceneControl.Shop", "GameSceneControl.NextLevel", "ControlAdRewardVideo.ButtonConfirm",
+        "ControlAdRewardVideo.ButtoncheckInternet"
+    };
+
+    // A button press: the public method that a button calls, with the int argument where given,
+    // then a frame. A level's button lies under its lock overlay (unlockN) while that is shown.
     static void Press(string target, int? arg)
     {
         int dot = target.LastIndexOf('.');
-        var component = dot > 0 ? Find(target.Substring(0, dot)) : null;
+        string name = target.Substring(dot + 1);
+        bool button = dot > 0 && buttons.Contains(target.Substring(0, dot).Split('#')[0] + "." + name.TrimEnd("0123456789".ToCharArray()));
+        var component = button ? Find(target.Substring(0, dot)) : null;
         var method = component?.GetType().GetMethods()
-            .FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (arg.HasValue ? 1 : 0));
+            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg.HasValue ? 1 : 0));
+        var overlay = name.StartsWith("NextStage") ? component?.GetType().GetField("unlock" + name.Substring(9))?.GetValue(component) as GameObject : null;
         if (method == null) Console.WriteLine("no such button: " + target);
         else if (!Enabled(component)) Console.WriteLine("not active: " + target);
+        else if (overlay != null && overlay.activeInHierarchy) Console.WriteLine("locked: " + target);
         else Call(() => method.Invoke(component, arg.HasValue ? new object[] { arg.Value } : null));
         int loads = Engine.SceneLoads;
         Engine.Frame();

@@ -117,7 +117,7 @@ public static class Scenes
             game.ListPos.Add(Assets.Child(game.gameObject, "Spawn" + (lane + 1), 12, 2 * lane).transform);
         Wire(game, "panelPause", "panelGameOver", "panelWin", "panelItem", "panelCharFucos", "panelXemVideo", "txtThongBao",
             "txtThongBaoChonChar", "homeatk", "top", "sao1", "sao2", "sao3", "level", "coin", "diamon", "btnnextlv",
-            "btnxemvideo", "btnshop", "btnhome");
+            "btnxemvideo", "btnshop", "btnhome", "sandau2", "sandau3", "BG2", "BG3");
         Nest(game, "panelWin", "txtWin", "top", "sao1", "sao2", "sao3", "level", "txtLvlWin", "txtNumLvlWin", "coin",
             "txtCoinWinWin", "txtCoinWin", "diamon", "txtDiamonWinWin", "txtDiamonWin", "btnnextlv", "btnxemvideo", "btnshop", "btnhome");
         Nest(game, "panelGameOver", "txtLose", "txtLvlLose", "txtNumLvlLose", "txtCoinLose", "txtDimonLose");

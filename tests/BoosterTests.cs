@@ -100,6 +100,8 @@ public class BoosterTests
         Assert.Contains("txtError: " + StringUI.TiengAnh.txtError, h.Screen());
         h.Run("wait 0.2");
         Assert.DoesNotContain("LoiKetNoi", h.Screen());
+        // The reward is no button: typed, it pays nothing.
+        Assert.Contains("no such button", h.Run("ControlAdRewardVideo.Reward"));
         Assert.Equal(5, GamemanagerControll.instance.getDiamon());
 
         MobileRewardAd.instance.rewardBasedVideoAd.Load();

@@ -20,15 +20,15 @@ public class GamePlayTests
     [Fact]
     public void PauseFreezesTheRisingBuyMoney()
     {
-        using var h = Level(2, 0);
+        using var h = Level(1, 0);
         h.Run("GameSceneControl.ClosePanelChonChar", "wait 7.1");
-        Assert.Equal("txtTienmuaplayer: 250", Money(h));
+        Assert.Equal("txtTienmuaplayer: 150", Money(h));
         h.Run("GameSceneControl.PauseGame", "wait 10");
         Assert.Contains("panelPause", h.Screen());
-        Assert.Equal("txtTienmuaplayer: 250", Money(h));
+        Assert.Equal("txtTienmuaplayer: 150", Money(h));
         h.Run("GameSceneControl.ResumeGame", "wait 7");
         Assert.DoesNotContain("panelPause", h.Screen());
-        Assert.Equal("txtTienmuaplayer: 300", Money(h));
+        Assert.Equal("txtTienmuaplayer: 200", Money(h));
     }
 
     [Fact]

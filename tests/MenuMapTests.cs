@@ -111,14 +111,17 @@ public class MenuMapTests
         Assert.DoesNotContain("ssao6", screen);
         Assert.DoesNotContain("sao7", screen);
         Assert.Contains("ssao7", screen);
-        h.Run("SelectLevelMap.Backmenu");
-        Assert.Equal("Menu", Engine.SceneName);
+        // The lock overlay takes the click of a level not yet open.
+        Assert.Contains("locked: SelectLevelMap.NextStage4", h.Run("SelectLevelMap.NextStage4"));
+        Assert.Equal("SelectMap", Engine.SceneName);
+        h.Run("SelectLevelMap.NextStage3");
+        Assert.Equal("GamePlay", Engine.SceneName);
     }
 
     [Fact]
     public void EachStageOpensItsLevel()
     {
-        using var h = new Harness("SelectMap");
+        using var h = new Harness("SelectMap", "en_US.UTF-8", "levelUnlock=30");
         for (int n = 1; n <= 30; n++)
         {
             h.Run("SelectLevelMap.NextStage" + n);
@@ -127,9 +130,10 @@ public class MenuMapTests
             var screen = h.Screen();
             Assert.Contains("txtLevel:  " + n, screen);
             Assert.Contains("txtTienmuaplayer: " + Utils.instance.coin(100 * n), screen);
-            if (n < 30) Assert.Equal(new[] { "sandau" + (n / 10 + 1) }, screen.Where(l => l.StartsWith("sandau")));
+            // Level 30 matches no arena case and keeps the scene's one.
+            Assert.Equal(new[] { "sandau" + (n < 30 ? n / 10 + 1 : 1) }, screen.Where(l => l.StartsWith("sandau")));
             h.Run("GameSceneControl.NextLevel");
         }
-        Assert.Equal(1, PlayerPrefs.GetInt("levelUnlock"));
+        Assert.Equal(30, PlayerPrefs.GetInt("levelUnlock"));
     }
 }
