@@ -124,7 +124,7 @@ public static class Host
         var component = button ? Find(target.Substring(0, dot)) : null;
         var method = component?.GetType().GetMethods()
             .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg.HasValue ? 1 : 0));
-        var overlay = name.StartsWith("NextStage") ? component?.GetType().GetField("unlock" + name.Substring(9))?.GetValue(component) as GameObject : null;
+        var overlay = name.StartsWith("NextStage") ? component?.GetType().GetField(name.Replace("NextStage", "unlock"))?.GetValue(component) as GameObject : null;
         if (method == null) Console.WriteLine("no such button: " + target);
         else if (!Enabled(component)) Console.WriteLine("not active: " + target);
         else if (overlay != null && overlay.activeInHierarchy) Console.WriteLine("locked: " + target);
