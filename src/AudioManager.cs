@@ -6,7 +6,7 @@ using UnityEngine;
 public class AudioManager : MonoBehaviour
 {
     public static AudioManager instance = null;
-    private int SourceMusic;
+    private int SourceMusic = -1;
     public int checkM, checkS;
     [SerializeField]
     private AudioSource Music;

@@ -49,12 +49,17 @@ public class ChonItemManager : MonoBehaviour
     {
         for (int i = 0; i < ListItemChon.Count; i++)
         {
-            // Only counts above zero are pushed each frame. A count set to 0 leaves the old number
-            // and sprite on screen.
+            // A count above zero shows the item; a count set to 0 looks as FullItem shows one not
+            // owned.
             if (ListItemChon[i].itemChon[i].SoluongDamua > 0)
             {
                 ListItemChonHolder[i].txtSoLuongDamua.text = "" + ListItemChon[i].itemChon[i].SoluongDamua;
                 ListItemChonHolder[i].GetComponent<Image>().sprite = ListItemChon[i].itemChon[i].imgItem;
+            }
+            else
+            {
+                ListItemChonHolder[i].txtSoLuongDamua.text = BtnChonItem.GetComponent<ChonItemHolder>().txtSoLuongDamua.text;
+                ListItemChonHolder[i].GetComponent<Image>().sprite = ListItemChon[i].itemChon[i].imgItemChuaChon;
             }
         }
     }
@@ -250,7 +255,7 @@ public class ChonItemManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// An id outside the list changes nothing. A new value above zero reaches the text on the next
+    /// An id outside the list changes nothing. A new value reaches the text on the next
     /// Update.
     /// </summary>
     public void UdpateItem(int id, int value)

@@ -69,8 +69,8 @@ public class Enemy : MonoBehaviour
         {
             if (i == IDEnemy)
             {
-                Mau = ManagerData.instance.ManagerGamePlay.inforEnemy[i].Mau + ManagerData.instance.ManagerGamePlay.inforEnemy[i].Mau * 15 % 100 * PlayerPrefs.GetInt("levelUnlock");
-                TanCong = ManagerData.instance.ManagerGamePlay.inforEnemy[i].TanCong + ManagerData.instance.ManagerGamePlay.inforEnemy[i].TanCong * 15 % 100 * PlayerPrefs.GetInt("levelUnlock");
+                Mau = ManagerData.instance.ManagerGamePlay.inforEnemy[i].Mau + ManagerData.instance.ManagerGamePlay.inforEnemy[i].Mau * 15 / 100 * PlayerPrefs.GetInt("levelUnlock");
+                TanCong = ManagerData.instance.ManagerGamePlay.inforEnemy[i].TanCong + ManagerData.instance.ManagerGamePlay.inforEnemy[i].TanCong * 15 / 100 * PlayerPrefs.GetInt("levelUnlock");
                 tienthuduoc = ManagerData.instance.ManagerGamePlay.inforEnemy[i].TienThuDuocKhiDie;
                 Speed = Speed + (0.01f * PlayerPrefs.GetInt("levelUnlock"));
             }
@@ -78,8 +78,8 @@ public class Enemy : MonoBehaviour
     }
 
     /// <summary>
-    /// A frozen enemy stays still and retries every 3 s. Otherwise it walks again after 0.2 s with
-    /// a random animation speed and restarts the check.
+    /// A frozen enemy stays still and retries every 0.1 s, so it walks on once the freeze ends.
+    /// Otherwise it walks again after 0.2 s with a random animation speed and restarts the check.
     /// </summary>
     public IEnumerator Move()
     {
@@ -98,7 +98,7 @@ public class Enemy : MonoBehaviour
         else if (isBang)
         {
             rigi2d.velocity = Vector2.zero;
-            yield return new WaitForSeconds(3);
+            yield return new WaitForSeconds(0.1f);
             StartCoroutine(Move());
         }       
     }
@@ -248,8 +248,8 @@ public class Enemy : MonoBehaviour
         rigi2d.velocity = new Vector2(0,0);
         yield return new WaitForSeconds(3);
         Debug.Log("item bang");        
+        // The enemy's one check chain still runs (Move retries while frozen) and walks on.
         isBang = false;
-        StartCoroutine(Move());
     }
     /// <summary>
     /// Damage subtracts only while Mau is above zero. At zero or below, Mau is clamped to 0 and
@@ -258,6 +258,8 @@ public class Enemy : MonoBehaviour
     /// </summary>
     public void TruMau(int value)
     {
+        // A hit on an enemy already dying changes nothing, so its death counts once.
+        if (Mau <= 0) return;
         if (Mau > 0)
         {
             Mau -= value;

@@ -480,10 +480,10 @@ public class GameSceneControl : MonoBehaviour {
 	[SerializeField]
 	public IEnumerator SetRoadEnemy() {
 
-		// The enemy counts are indexed by levelUnlock, not by levelSelect.
-		int NumEnemy1 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelUnlock")].NumEnemy1;
-		int NumEnemy2 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelUnlock")].NumEnemy2;
-		int NumEnemy3 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelUnlock")].NumEnemy3;
+		// The enemy counts are those of the level played (levelSelect), as CreateEnemy spawns them.
+		int NumEnemy1 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelSelect")].NumEnemy1;
+		int NumEnemy2 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelSelect")].NumEnemy2;
+		int NumEnemy3 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelSelect")].NumEnemy3;
 
 		TempNum = NumEnemy1 + NumEnemy2 + NumEnemy3;
 
@@ -761,24 +761,24 @@ public class GameSceneControl : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Spawns one wave from the levelUnlock entry. The prefab range is levelUnlock/2, but never
-	/// below 1. levelUnlock 7 picks k from 0-2, and levelUnlock 0 or 1 always picks 0.
+	/// Spawns one wave from the levelSelect entry. The prefab range is levelSelect/2, but never
+	/// below 1. levelSelect 7 picks k from 0-2, and levelSelect 0 or 1 always picks 0.
 	/// </summary>
 	IEnumerator CreateEnemy(int status) {
 		float timetemp = 0;
 
 		int tempNumEnemy = 0;
 
-		int temp = PlayerPrefs.GetInt("levelUnlock") / 2 ;
+		int temp = PlayerPrefs.GetInt("levelSelect") / 2 ;
 
 		int templevel = PlayerPrefs.GetInt ("levelUnlock");
 
 		if (temp <= 0) {
 			temp = 1;
 		}
-		int NumEnemy1 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelUnlock")].NumEnemy1;
-		int NumEnemy2 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelUnlock")].NumEnemy2;
-		int NumEnemy3 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelUnlock")].NumEnemy3;
+		int NumEnemy1 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelSelect")].NumEnemy1;
+		int NumEnemy2 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelSelect")].NumEnemy2;
+		int NumEnemy3 = ManagerData.instance.ManagerGamePlay.inforLevel[PlayerPrefs.GetInt ("levelSelect")].NumEnemy3;
 		
 		// Wave 1 waits 1 s, then spawns one enemy every 4 s in a random lane until NumEnemy1 are
 		// out.

@@ -34,11 +34,12 @@ public class ItemGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Creates another full set of holders and appends them. ListItemHolderGame[IdItem] still
-    /// refers to the first set.
+    /// Builds the bar anew: the old holders go, so ListItemHolderGame[IdItem] refers to the new set.
     /// </summary>
     public void reUpdate()
     {
+        foreach (var holder in ListItemHolderGame) Destroy(holder.gameObject);
+        ListItemHolderGame.Clear();
         FullItem();
     }
 
@@ -92,6 +93,7 @@ public class ItemGameManager : MonoBehaviour
                 {
                     itemObj.GetComponent<Image>().sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
                     itemGameHolder.ICon.gameObject.SetActive(false);
+                    itemGameHolder.Block.sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
                     itemGameHolder.ImgNum.gameObject.SetActive(false);
                     itemGameHolder.GetComponent<ItemGameHolder>().enabled = false;
                 }

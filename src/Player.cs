@@ -63,9 +63,9 @@ public class Player : MonoBehaviour
         {
             if (i == IDChar)
             {
-                Mau = ManagerData.instance.ManagerGamePlay.inforPlayer[i].Mau + ManagerData.instance.ManagerGamePlay.inforPlayer[i].Mau * 5 % 100 * PlayerPrefs.GetInt("levelUnlock");
-                Giap = ManagerData.instance.ManagerGamePlay.inforPlayer[i].Giap + ManagerData.instance.ManagerGamePlay.inforPlayer[i].Giap * 5 % 100 * PlayerPrefs.GetInt("levelUnlock");
-                TanCong = ManagerData.instance.ManagerGamePlay.inforPlayer[i].TanCong + ManagerData.instance.ManagerGamePlay.inforPlayer[i].TanCong * 5 % 100 * PlayerPrefs.GetInt("levelUnlock");
+                Mau = ManagerData.instance.ManagerGamePlay.inforPlayer[i].Mau + ManagerData.instance.ManagerGamePlay.inforPlayer[i].Mau * 5 / 100 * PlayerPrefs.GetInt("levelUnlock");
+                Giap = ManagerData.instance.ManagerGamePlay.inforPlayer[i].Giap + ManagerData.instance.ManagerGamePlay.inforPlayer[i].Giap * 5 / 100 * PlayerPrefs.GetInt("levelUnlock");
+                TanCong = ManagerData.instance.ManagerGamePlay.inforPlayer[i].TanCong + ManagerData.instance.ManagerGamePlay.inforPlayer[i].TanCong * 5 / 100 * PlayerPrefs.GetInt("levelUnlock");
             }
         }
         // Integer division groups PosMatrix in fives, so 17 / 5 = 3 gives distance 8. Indexes 2
@@ -250,7 +250,7 @@ public class Player : MonoBehaviour
     /// </summary>
     public void TruMauPlayer(int value)
     {
-        Mau = Mau + Giap -  value;
+        Mau = Mau + Mathf.Min(Giap, value) -  value;
         if (Mau <= 0)
         {
             // Frees the slot and removes the collider so enemy checks stop finding the unit. The

@@ -48,11 +48,11 @@ public class Slasher : MonoBehaviour
             {
                 if (i == IDChar)
                 {
-                    // * and % bind left to right, so this is Mau + ((Mau*5)%100)*level. Example:
-                    // Mau 30, level 2 gives 30 + (150%100)*2 = 130.
-                    Mau = ManagerData.instance.ManagerGamePlay.inforPlayer[i].Mau + ManagerData.instance.ManagerGamePlay.inforPlayer[i].Mau * 5 % 100 * PlayerPrefs.GetInt("levelUnlock");
-                    Giap = ManagerData.instance.ManagerGamePlay.inforPlayer[i].Giap + ManagerData.instance.ManagerGamePlay.inforPlayer[i].Giap * 5 % 100 * PlayerPrefs.GetInt("levelUnlock");
-                    TanCong = ManagerData.instance.ManagerGamePlay.inforPlayer[i].TanCong + ManagerData.instance.ManagerGamePlay.inforPlayer[i].TanCong * 5 % 100 * PlayerPrefs.GetInt("levelUnlock");
+                    // Each stat gains 5% of its base per unlocked level, rounded down. Example:
+                    // Mau 100, level 2 gives 100 + 5*2 = 110.
+                    Mau = ManagerData.instance.ManagerGamePlay.inforPlayer[i].Mau + ManagerData.instance.ManagerGamePlay.inforPlayer[i].Mau * 5 / 100 * PlayerPrefs.GetInt("levelUnlock");
+                    Giap = ManagerData.instance.ManagerGamePlay.inforPlayer[i].Giap + ManagerData.instance.ManagerGamePlay.inforPlayer[i].Giap * 5 / 100 * PlayerPrefs.GetInt("levelUnlock");
+                    TanCong = ManagerData.instance.ManagerGamePlay.inforPlayer[i].TanCong + ManagerData.instance.ManagerGamePlay.inforPlayer[i].TanCong * 5 / 100 * PlayerPrefs.GetInt("levelUnlock");
                 }
             }
 
@@ -168,8 +168,8 @@ public class Slasher : MonoBehaviour
     }
     public void TruMauPlayer(int value)
     {
-        // Armour is added back on every hit. Example: Mau 100, Giap 20, hit 50 leaves 70.
-        Mau = Mau+ Giap -value;
+        // Armour takes up to the whole hit: Mau 100, Giap 20, hit 50 leaves 70, hit 10 leaves 100.
+        Mau = Mau+ Mathf.Min(Giap, value) -value;
         if (Mau <= 0)
         {
             slot.State = false;

@@ -40,6 +40,9 @@ public class BoosterTests
         h.Run("drag ItemGameHolder#1 SlotLand#0", "drag ItemGameHolder#2 SlotLand#0");
         Assert.Equal(giap + item.ItemBaove, slasher.Giap);
         Assert.Equal(tancong + item.ItemTangCong, slasher.TanCong);
+        // A hit weaker than the armour takes nothing.
+        slasher.TruMauPlayer(slasher.Giap - 1);
+        Assert.Equal(mau + item.ItemMau, slasher.Mau);
         Assert.Equal(new[] { "2", "0", "0" }, new[] { 0, 1, 2 }.Select(k => ItemGameManager.instance.ListItemHolderGame[k].txtNum.text));
 
         // Spent, or never ticked: no drag.
@@ -51,20 +54,12 @@ public class BoosterTests
     [Fact]
     public void BoostersHurtAndFreezeEnemies()
     {
-        using var h = Level1(6, 8);
+        using var h = Level1(6, 9);
         while (Game.ListNumberEnemy.Count < 2) h.Run("wait 0.1");
         var first = Game.ListNumberEnemy[0].GetComponent<Enemy>();
         var second = Game.ListNumberEnemy[1].GetComponent<Enemy>();
         h.Run("wait 0.5");
         int mau = second.Mau;
-
-        h.Run("drag ItemGameHolder#4 Enemy#0");
-        Assert.Equal(0, Bar[4].Num);
-        float x = first.transform.position.x;
-        h.Run("wait 2.5");
-        Assert.Equal(x, first.transform.position.x);
-        h.Run("wait 1");
-        Assert.True(first.transform.position.x < x);
 
         // The damage booster kills it, and its buy money is paid (as for any kill the Slasher makes
         // meanwhile).
@@ -75,6 +70,23 @@ public class BoosterTests
         Assert.InRange(Game.TempDem - kills, 1, 2);
         Assert.Equal(money + (Game.TempDem - kills) * Host.assets.infor.inforEnemy[second.IDEnemy].TienThuDuocKhiDie, Game.intTienmuaPlayer);
         Assert.Equal(0, Bar[3].Num);
+
+        h.Run("drag ItemGameHolder#4 Enemy#0");
+        Assert.Equal(2, Bar[4].Num);
+        float x = first.transform.position.x;
+        h.Run("wait 2.5");
+        Assert.Equal(x, first.transform.position.x);
+        h.Run("wait 1");
+        Assert.True(first.transform.position.x < x);
+
+        // Frozen again and again, it walks on to attack a character once a second.
+        h.Run("drag ItemGameHolder#4 Enemy#0", "drag ItemGameHolder#4 Enemy#0", "wait 6.5");
+        int slot = 5 * ((int)first.transform.position.x - 3) + (int)first.transform.position.y / 2;
+        h.Run("drag CharBtnFocusHolder#0 SlotLand#" + slot, "wait 0.1");
+        var slasher = Harness.Get<SlotLand>(slot).player.GetComponent<Slasher>();
+        mau = slasher.Mau;
+        while (first.Mau > 0) h.Run("wait 0.1");
+        Assert.InRange((mau - slasher.Mau) / (first.TanCong - slasher.Giap), 1, 2);
     }
 
     [Fact]

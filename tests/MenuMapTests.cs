@@ -116,6 +116,13 @@ public class MenuMapTests
         Assert.Equal("SelectMap", Engine.SceneName);
         h.Run("SelectLevelMap.NextStage3");
         Assert.Equal("GamePlay", Engine.SceneName);
+
+        // An earlier level, played again, sends its own waves.
+        h.Run("GameSceneControl.NextLevel", "SelectLevelMap.NextStage1", "CharacterManager.ChonChar 0", "wait 0.2",
+            "GameSceneControl.ClosePanelChonChar", "wait 19");
+        var level = Host.assets.infor.inforLevel[1];
+        Assert.Equal(level.NumEnemy1 + level.NumEnemy2 + level.NumEnemy3, GameSceneControl.instance.TempNum);
+        Assert.Equal(level.NumEnemy1, GameSceneControl.instance.ListNumberEnemy.Count);
     }
 
     [Fact]

@@ -72,6 +72,8 @@ public class PlayTests
         h.Run("drag CharBtnFocusHolder#0 SlotLand#" + (35 + lane), "wait 0.1");
         var slasher = slot.player.GetComponent<Slasher>();
         int mau = slasher.Mau, money = Game.intTienmuaPlayer;
+        // With level 1 unlocked, an enemy gains 15% of its base, a character 5%.
+        Assert.Equal(new[] { 69, 115 }, new[] { enemy.Mau, mau });
         float alpha = 1;
         while (enemy.Mau > 0)
         {
