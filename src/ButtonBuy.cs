@@ -28,15 +28,15 @@ public class ButtonBuy : MonoBehaviour
                         SelectLevelMap.instance.imgDiamon.SetActive(false);
                         if (PlayerPrefs.HasKey("TiengViet") == true && PlayerPrefs.GetInt("TiengViet") == 1)
                         {
-                            ShopManager.shopmanagerInstance.txtConfirm1.text = "" + StringUI.TiengViet.txtXacNhanMua;
-                            ShopManager.shopmanagerInstance.txtConfirm2.text = "" + StringUI.TiengViet.txtStringMua;
+                            ShopManager.shopmanagerInstance.txtConfirm1.text = StringUI.TiengViet.txtXacNhanMua;
+                            ShopManager.shopmanagerInstance.txtConfirm2.text = StringUI.TiengViet.txtStringMua;
                         }
                         // If both language keys are set, English wins because it is applied
                         // second. If neither is set, the texts keep their previous values.
                         if (PlayerPrefs.HasKey("TiengAnh") == true && PlayerPrefs.GetInt("TiengAnh") == 1)
                         {
-                            ShopManager.shopmanagerInstance.txtConfirm1.text = "" + StringUI.TiengAnh.txtConfirm;
-                            ShopManager.shopmanagerInstance.txtConfirm2.text = "" + StringUI.TiengAnh.txtStringBy;
+                            ShopManager.shopmanagerInstance.txtConfirm1.text = StringUI.TiengAnh.txtConfirm;
+                            ShopManager.shopmanagerInstance.txtConfirm2.text = StringUI.TiengAnh.txtStringBy;
                         }
                     }
                 }
@@ -50,13 +50,13 @@ public class ButtonBuy : MonoBehaviour
                     SelectLevelMap.instance.imgDiamon.SetActive(false);
                     if (PlayerPrefs.HasKey("TiengViet") == true && PlayerPrefs.GetInt("TiengViet") == 1)
                     {
-                        ShopManager.shopmanagerInstance.txtConfirm1.text = "" + StringUI.TiengViet.txtXacNhanMua;
-                        ShopManager.shopmanagerInstance.txtConfirm2.text = "" + StringUI.TiengViet.txtStringMua;
+                        ShopManager.shopmanagerInstance.txtConfirm1.text = StringUI.TiengViet.txtXacNhanMua;
+                        ShopManager.shopmanagerInstance.txtConfirm2.text = StringUI.TiengViet.txtStringMua;
                     }
                     if (PlayerPrefs.HasKey("TiengAnh") == true && PlayerPrefs.GetInt("TiengAnh") == 1)
                     {
-                        ShopManager.shopmanagerInstance.txtConfirm1.text = "" + StringUI.TiengAnh.txtConfirm;
-                        ShopManager.shopmanagerInstance.txtConfirm2.text = "" + StringUI.TiengAnh.txtStringBy;
+                        ShopManager.shopmanagerInstance.txtConfirm1.text = StringUI.TiengAnh.txtConfirm;
+                        ShopManager.shopmanagerInstance.txtConfirm2.text = StringUI.TiengAnh.txtStringBy;
                     }
                 }
             }

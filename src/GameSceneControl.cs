@@ -195,41 +195,41 @@ public class GameSceneControl : MonoBehaviour {
 		// Labels are set only when exactly one of the two language flags is 1. Any other pair of
 		// values leaves the labels as the scene has them.
 		if (PlayerPrefs.GetInt ("TiengViet") == 1 && PlayerPrefs.GetInt ("TiengAnh") == 0) {
-			txtWin.text = StringUI.TiengViet.txtThang.ToString ();
-			txtLose.text = StringUI.TiengViet.txtThua.ToString ();
-			txtError.text = StringUI.TiengViet.txtLoiKnoi.ToString ();
-			txtConfirm.text = StringUI.TiengViet.txtWatchView.ToString ();
-			txtSucsess.text = StringUI.TiengViet.txtConfirmVideo.ToString ();
-			txtPause.text = StringUI.TiengViet.txtTamdung.ToString ();
-			txtLvlWin.text = StringUI.TiengViet.txtCapdo.ToString ();
-			txtLvlLose.text = StringUI.TiengViet.txtCapdo.ToString ();
-			txtCapDo.text = StringUI.TiengViet.txtCapdo.ToString ();
-			txtChar.text = StringUI.TiengViet.txtNhanVat.ToString ();
-			txtCoin.text = StringUI.TiengViet.txtVang.ToString ();
-			txtDiamon.text = StringUI.TiengViet.txtKimcuong.ToString ();
-			txtCoinWinWin.text = StringUI.TiengViet.txtVang.ToString ();
-			txtDiamonWinWin.text = StringUI.TiengViet.txtKimcuong.ToString ();
-			txtDimonLose.text = StringUI.TiengViet.txtKimcuong.ToString ();
-			txtCoinLose.text = StringUI.TiengViet.txtVang.ToString ();
-			txtDone.text = StringUI.TiengViet.txtTieptuc.ToString ();
+			txtWin.text = StringUI.TiengViet.txtThang;
+			txtLose.text = StringUI.TiengViet.txtThua;
+			txtError.text = StringUI.TiengViet.txtLoiKnoi;
+			txtConfirm.text = StringUI.TiengViet.txtWatchView;
+			txtSucsess.text = StringUI.TiengViet.txtConfirmVideo;
+			txtPause.text = StringUI.TiengViet.txtTamdung;
+			txtLvlWin.text = StringUI.TiengViet.txtCapdo;
+			txtLvlLose.text = StringUI.TiengViet.txtCapdo;
+			txtCapDo.text = StringUI.TiengViet.txtCapdo;
+			txtChar.text = StringUI.TiengViet.txtNhanVat;
+			txtCoin.text = StringUI.TiengViet.txtVang;
+			txtDiamon.text = StringUI.TiengViet.txtKimcuong;
+			txtCoinWinWin.text = StringUI.TiengViet.txtVang;
+			txtDiamonWinWin.text = StringUI.TiengViet.txtKimcuong;
+			txtDimonLose.text = StringUI.TiengViet.txtKimcuong;
+			txtCoinLose.text = StringUI.TiengViet.txtVang;
+			txtDone.text = StringUI.TiengViet.txtTieptuc;
 		} else if(PlayerPrefs.GetInt ("TiengViet") == 0 && PlayerPrefs.GetInt ("TiengAnh") == 1){
-			txtWin.text = StringUI.TiengAnh.txtWin.ToString ();
-			txtLose.text = StringUI.TiengAnh.txtLose.ToString ();
-			txtError.text = StringUI.TiengAnh.txtError.ToString ();
-			txtConfirm.text = StringUI.TiengAnh.txtWatchVideo.ToString ();
-			txtSucsess.text = StringUI.TiengAnh.txtConfirmVideo.ToString ();
-			txtPause.text = StringUI.TiengAnh.txtPause.ToString ();
-			txtLvlWin.text = StringUI.TiengAnh.txtLevel.ToString ();
-			txtLvlLose.text = StringUI.TiengAnh.txtLevel.ToString ();
-			txtCapDo.text = StringUI.TiengAnh.txtLevel.ToString ();
-			txtChar.text = StringUI.TiengAnh.txtChar.ToString ();
-			txtCoin.text = StringUI.TiengAnh.txtCoin.ToString ();
-			txtDiamon.text = StringUI.TiengAnh.txtDiamon.ToString ();
-			txtCoinWinWin.text = StringUI.TiengAnh.txtCoin.ToString ();
-			txtDiamonWinWin.text = StringUI.TiengAnh.txtDiamon.ToString ();
-			txtDimonLose.text = StringUI.TiengAnh.txtDiamon.ToString ();
-			txtCoinLose.text = StringUI.TiengAnh.txtCoin.ToString ();
-			txtDone.text = StringUI.TiengAnh.txtDone.ToString ();
+			txtWin.text = StringUI.TiengAnh.txtWin;
+			txtLose.text = StringUI.TiengAnh.txtLose;
+			txtError.text = StringUI.TiengAnh.txtError;
+			txtConfirm.text = StringUI.TiengAnh.txtWatchVideo;
+			txtSucsess.text = StringUI.TiengAnh.txtConfirmVideo;
+			txtPause.text = StringUI.TiengAnh.txtPause;
+			txtLvlWin.text = StringUI.TiengAnh.txtLevel;
+			txtLvlLose.text = StringUI.TiengAnh.txtLevel;
+			txtCapDo.text = StringUI.TiengAnh.txtLevel;
+			txtChar.text = StringUI.TiengAnh.txtChar;
+			txtCoin.text = StringUI.TiengAnh.txtCoin;
+			txtDiamon.text = StringUI.TiengAnh.txtDiamon;
+			txtCoinWinWin.text = StringUI.TiengAnh.txtCoin;
+			txtDiamonWinWin.text = StringUI.TiengAnh.txtDiamon;
+			txtDimonLose.text = StringUI.TiengAnh.txtDiamon;
+			txtCoinLose.text = StringUI.TiengAnh.txtCoin;
+			txtDone.text = StringUI.TiengAnh.txtDone;
 
 		}
 

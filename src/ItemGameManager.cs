@@ -77,7 +77,7 @@ public class ItemGameManager : MonoBehaviour
                     itemGameHolder.ICon.gameObject.SetActive(false);
                     itemGameHolder.Block.sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
                     itemGameHolder.ImgNum.gameObject.SetActive(false);
-                    itemGameHolder.GetComponent<ItemGameHolder>().enabled = false;
+                    itemGameHolder.enabled = false;
                 }
             }
             else if ( i == 1) {
@@ -95,7 +95,7 @@ public class ItemGameManager : MonoBehaviour
                     itemGameHolder.ICon.gameObject.SetActive(false);
                     itemGameHolder.Block.sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
                     itemGameHolder.ImgNum.gameObject.SetActive(false);
-                    itemGameHolder.GetComponent<ItemGameHolder>().enabled = false;
+                    itemGameHolder.enabled = false;
                 }
             }
             else if (i == 2)
@@ -114,7 +114,7 @@ public class ItemGameManager : MonoBehaviour
                     itemGameHolder.ICon.gameObject.SetActive(false);
                     itemGameHolder.Block.sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
                     itemGameHolder.ImgNum.gameObject.SetActive(false);
-                    itemGameHolder.GetComponent<ItemGameHolder>().enabled = false;
+                    itemGameHolder.enabled = false;
                 }
             } 
             else if (i == 3)
@@ -132,7 +132,7 @@ public class ItemGameManager : MonoBehaviour
                     itemObj.GetComponent<Image>().sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
                     itemGameHolder.ICon.gameObject.SetActive(false);
                     itemGameHolder.Block.sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
-                    itemGameHolder.GetComponent<ItemGameHolder>().enabled = false;
+                    itemGameHolder.enabled = false;
                     itemGameHolder.ImgNum.gameObject.SetActive(false);
                 }
 
@@ -152,7 +152,7 @@ public class ItemGameManager : MonoBehaviour
                     itemObj.GetComponent<Image>().sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
                     itemGameHolder.ICon.gameObject.SetActive(false);
                     itemGameHolder.Block.sprite = ListItemGame[i].ItemPlay[i].ImageBlock;
-                    itemGameHolder.GetComponent<ItemGameHolder>().enabled = false;
+                    itemGameHolder.enabled = false;
                     itemGameHolder.ImgNum.gameObject.SetActive(false);
                 }
 

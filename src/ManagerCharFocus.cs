@@ -49,7 +49,7 @@ public class ManagerCharFocus : MonoBehaviour
             // hides the price and disables the holder.
             if (ListBtn[i].charbtn[i].IDSelect == -1)
             {
-                holderBtn.GetComponent<CharBtnFocusHolder>().enabled = false;
+                holderBtn.enabled = false;
                 holderBtn.GetComponent<Button>().image.overrideSprite = CharacterManager.instance.listChar[0].charobj[0].Lock;
                 holderBtn.ImgGold.gameObject.SetActive(false);
 

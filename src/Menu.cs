@@ -89,12 +89,12 @@ public class Menu : MonoBehaviour {
 	public void showpanel(){
 		if(PlayerPrefs.HasKey("TiengViet")&&PlayerPrefs.GetInt("TiengViet")==1){
 			Debug.Log ("Show panel TV");
-			txtQuit.text = ""+StringUI.TiengViet.txtQuitGame;
+			txtQuit.text = StringUI.TiengViet.txtQuitGame;
 			panelexit.SetActive (true);
 		}
 		if(PlayerPrefs.HasKey("TiengAnh")&&PlayerPrefs.GetInt("TiengAnh")==1){
 			Debug.Log ("Show panel TA");
-			txtQuit.text = ""+StringUI.TiengAnh.txtQuitGame;
+			txtQuit.text = StringUI.TiengAnh.txtQuitGame;
 			panelexit.SetActive (true);
 		}
 	}

@@ -303,19 +303,19 @@ public class SelectLevelMap : MonoBehaviour {
         // scene.
         if (PlayerPrefs.GetInt("TiengViet") == 1 && PlayerPrefs.GetInt("TiengAnh") == 0)
         {
-            txtDialog.text = StringUI.TiengViet.txtChonLevel.ToString();
-            txtShop.text = StringUI.TiengViet.txtTenShop.ToString();
-            txtQues.text = StringUI.TiengViet.txtStringMua.ToString();
-            txtConfirm.text = StringUI.TiengViet.txtXacNhanMua.ToString();
-            txtClose.text = StringUI.TiengViet.txtDong.ToString();
+            txtDialog.text = StringUI.TiengViet.txtChonLevel;
+            txtShop.text = StringUI.TiengViet.txtTenShop;
+            txtQues.text = StringUI.TiengViet.txtStringMua;
+            txtConfirm.text = StringUI.TiengViet.txtXacNhanMua;
+            txtClose.text = StringUI.TiengViet.txtDong;
         }
         else if (PlayerPrefs.GetInt("TiengViet") == 0 && PlayerPrefs.GetInt("TiengAnh") == 1)
         {
-            txtDialog.text = StringUI.TiengAnh.txtSelectLevel.ToString();
-            txtShop.text = StringUI.TiengAnh.txtShop.ToString();
-            txtQues.text = StringUI.TiengAnh.txtStringBy.ToString();
-            txtConfirm.text = StringUI.TiengAnh.txtConfirm.ToString();
-            txtClose.text = StringUI.TiengAnh.txtClose.ToString();
+            txtDialog.text = StringUI.TiengAnh.txtSelectLevel;
+            txtShop.text = StringUI.TiengAnh.txtShop;
+            txtQues.text = StringUI.TiengAnh.txtStringBy;
+            txtConfirm.text = StringUI.TiengAnh.txtConfirm;
+            txtClose.text = StringUI.TiengAnh.txtClose;
         }
         // A status of 1 reopens the screen directly on the shop panel. A status of 0 opens the
         // level list. Any other value leaves the panels as they were laid out in the scene.

@@ -138,7 +138,7 @@ public class Slasher : MonoBehaviour
             Mau += ManagerData.instance.ManagerGamePlay.inforItem.ItemMau;
             int id = ItemGameManager.instance.IDDragNow;
             Vector3 vcITem = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
-            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity) as GameObject;
+            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity);
             Destroy(effect,0.5f);
             ItemGameManager.instance.drag = false;
             // Disabling the item's collider stops a further exit from applying the same boost
@@ -149,7 +149,7 @@ public class Slasher : MonoBehaviour
         {
             int id = ItemGameManager.instance.IDDragNow;
             Vector3 vcITem = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
-            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity) as GameObject;
+            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity);
             Destroy(effect, 0.5f);
             Giap += ManagerData.instance.ManagerGamePlay.inforItem.ItemBaove;
             ItemGameManager.instance.drag = false;
@@ -159,7 +159,7 @@ public class Slasher : MonoBehaviour
         {
             int id = ItemGameManager.instance.IDDragNow;
             Vector3 vcITem = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
-            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity) as GameObject;
+            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity);
             Destroy(effect, 0.5f);
             ItemGameManager.instance.drag = false;
             TanCong += ManagerData.instance.ManagerGamePlay.inforItem.ItemTangCong;
