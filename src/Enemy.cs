@@ -89,8 +89,7 @@ public class Enemy : MonoBehaviour
             // The upper bound is exclusive, so k is 0–4 and ListTimeScale needs at least five
             // entries.
             int k = Random.Range(0, 5);
-            float timescale = ListTimeScale[k];
-            SkeEnemy.timeScale = timescale;
+            SkeEnemy.timeScale = ListTimeScale[k];
             SkeEnemy.AnimationName = "move";
             rigi2d.velocity = Vector2.left * Speed;
             StartCoroutine(LineCastPlayer());
@@ -269,8 +268,7 @@ public class Enemy : MonoBehaviour
             Mau = 0;
             Destroy(gameObject.GetComponent<Collider2D>());
             rigi2d.velocity = Vector2.zero;
-            Vector3 locationStar = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-            StartCoroutine(createStar(locationStar));
+            StartCoroutine(createStar(transform.position));
             StartCoroutine(DestroyEnemy());
         }
 
@@ -292,7 +290,7 @@ public class Enemy : MonoBehaviour
     IEnumerator createStar(Vector3 target)
     {
         yield return new WaitForSeconds(0.1f);
-        GameObject ojbjeff = Instantiate(effectStar, target, Quaternion.identity);
+        Instantiate(effectStar, target, Quaternion.identity);
     }
     /// <summary>
     /// Blinks the hit target off and on twice, 0.05 s apart. The target needs a SpriteRenderer, and
@@ -300,32 +298,24 @@ public class Enemy : MonoBehaviour
     /// </summary>
     public void nhapnhay1(GameObject k1)
     {
-        Color tmp11 = k1.GetComponent<SpriteRenderer>().color;
-        tmp11 = new Color(1, 1, 1, 0);
-        k1.GetComponent<SpriteRenderer>().color = tmp11;
+        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
         StartCoroutine(nhapnhay2(k1));
     }
     public IEnumerator nhapnhay2(GameObject k1)
     {
         yield return new WaitForSeconds(0.05f);
-        Color tmp11 = k1.GetComponent<SpriteRenderer>().color;
-        tmp11 = new Color(1, 1, 1, 1);
-        k1.GetComponent<SpriteRenderer>().color = tmp11;
+        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
         StartCoroutine(nhapnhay3(k1));
     }
     public IEnumerator nhapnhay3(GameObject k1)
     {
         yield return new WaitForSeconds(0.05f);
-        Color tmp11 = k1.GetComponent<SpriteRenderer>().color;
-        tmp11 = new Color(1, 1, 1, 0);
-        k1.GetComponent<SpriteRenderer>().color = tmp11;
+        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
         StartCoroutine(nhapnhay4(k1));
     }
     public IEnumerator nhapnhay4(GameObject k1)
     {
         yield return new WaitForSeconds(0.05f);
-        Color tmp11 = k1.GetComponent<SpriteRenderer>().color;
-        tmp11 = new Color(1, 1, 1, 1);
-        k1.GetComponent<SpriteRenderer>().color = tmp11;
+        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
     }
 }

@@ -133,8 +133,7 @@ public class GameSceneControl : MonoBehaviour {
 		// Ten levels share each arena. Levels 0-9 give case 0, 10-19 give case 1 and 20-29 give
 		// case 2. Any other value matches no case and leaves the arena and background objects as
 		// the scene has them.
-		int temp1 = PlayerPrefs.GetInt("levelSelect") / 10;
-		switch(temp1){
+		switch(PlayerPrefs.GetInt("levelSelect") / 10){
 		case 0:
 			sandau1.SetActive (true);
 			sandau2.SetActive (false);
@@ -765,13 +764,7 @@ public class GameSceneControl : MonoBehaviour {
 	/// below 1. levelSelect 7 picks k from 0-2, and levelSelect 0 or 1 always picks 0.
 	/// </summary>
 	IEnumerator CreateEnemy(int status) {
-		float timetemp = 0;
-
-		int tempNumEnemy = 0;
-
 		int temp = PlayerPrefs.GetInt("levelSelect") / 2 ;
-
-		int templevel = PlayerPrefs.GetInt ("levelUnlock");
 
 		if (temp <= 0) {
 			temp = 1;
@@ -823,7 +816,6 @@ public class GameSceneControl : MonoBehaviour {
 			}
 		} else if(status == 2) {
 			yield return new WaitForSeconds (4f);
-			timetemp++;
 			while (NumEnemy2 > 0) {
 
 				int pos = Random.Range (0, 5);
@@ -864,7 +856,6 @@ public class GameSceneControl : MonoBehaviour {
 			}
 		} else if(status == 3) {
 			yield return new WaitForSeconds (15f);
-			timetemp ++;
 
 			int tempNum3 = NumEnemy3/5;
 			Debug.Log ("NUm3 :" + tempNum3);

@@ -60,10 +60,9 @@ public class ItemGameManager : MonoBehaviour
                 // Dachon decides between a usable slot and a locked one.
                 if (ManagerData.instance.ItemChon.itemChon[i].Dachon == true)
                 {
-                    int soluong = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
                     // Num is copied from SoluongDamua when the bar is built. Each drop then
                     // decrements the stored counters.
-                    ListItemGame[i].ItemPlay[i].Num = soluong;
+                    ListItemGame[i].ItemPlay[i].Num = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
                     itemGameHolder.txtNum.text = string.Empty + ListItemGame[i].ItemPlay[i].Num;
                     itemGameHolder.ICon.sprite = ListItemGame[i].ItemPlay[i].ImageIcon;
                     itemGameHolder.Block.gameObject.SetActive(false);
@@ -83,8 +82,7 @@ public class ItemGameManager : MonoBehaviour
             else if ( i == 1) {
                 if (ManagerData.instance.ItemChon.itemChon[i].Dachon == true)
                 {
-                    int soluong = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
-                    ListItemGame[i].ItemPlay[i].Num = soluong;
+                    ListItemGame[i].ItemPlay[i].Num = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
                     itemGameHolder.txtNum.text = string.Empty + ListItemGame[i].ItemPlay[i].Num;
                     itemGameHolder.ICon.sprite = ListItemGame[i].ItemPlay[i].ImageIcon;
                     itemGameHolder.Block.gameObject.SetActive(false);
@@ -102,8 +100,7 @@ public class ItemGameManager : MonoBehaviour
             {
                 if (ManagerData.instance.ItemChon.itemChon[i].Dachon == true)
                 {
-                    int soluong = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
-                    ListItemGame[i].ItemPlay[i].Num = soluong;
+                    ListItemGame[i].ItemPlay[i].Num = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
                     itemGameHolder.txtNum.text = string.Empty + ListItemGame[i].ItemPlay[i].Num;
                     itemGameHolder.ICon.sprite = ListItemGame[i].ItemPlay[i].ImageIcon;
                     itemGameHolder.Block.gameObject.SetActive(false);
@@ -121,8 +118,7 @@ public class ItemGameManager : MonoBehaviour
             {
                 if (ManagerData.instance.ItemChon.itemChon[i].Dachon == true)
                 {
-                    int soluong = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
-                    ListItemGame[i].ItemPlay[i].Num = soluong;
+                    ListItemGame[i].ItemPlay[i].Num = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
                     itemGameHolder.txtNum.text = string.Empty + ListItemGame[i].ItemPlay[i].Num;
                     itemGameHolder.ICon.sprite = ListItemGame[i].ItemPlay[i].ImageIcon;
                     itemGameHolder.Block.gameObject.SetActive(false);
@@ -141,8 +137,7 @@ public class ItemGameManager : MonoBehaviour
             {
                 if (ManagerData.instance.ItemChon.itemChon[i].Dachon == true)
                 {
-                    int soluong = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
-                    ListItemGame[i].ItemPlay[i].Num = soluong;
+                    ListItemGame[i].ItemPlay[i].Num = ManagerData.instance.ItemChon.itemChon[i].SoluongDamua;
                     itemGameHolder.txtNum.text = string.Empty + ListItemGame[i].ItemPlay[i].Num;
                     itemGameHolder.ICon.sprite = ListItemGame[i].ItemPlay[i].ImageIcon;
                     itemGameHolder.Block.gameObject.SetActive(false);

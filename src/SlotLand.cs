@@ -39,8 +39,7 @@ public class SlotLand : MonoBehaviour
                 if (State == false)
                 {
                     int id = ManagerCharFocus.instance.IDSelectNow;
-                    Vector3 post = transform.position;
-                    preview = Instantiate(ManagerData.instance.charselect.charobj[id].Preview, post, Quaternion.identity);
+                    preview = Instantiate(ManagerData.instance.charselect.charobj[id].Preview, transform.position, Quaternion.identity);
                 }
                
 
@@ -73,12 +72,11 @@ public class SlotLand : MonoBehaviour
                     GameSceneControl.instance.txtTienmuaplayer.text = Utils.instance.coin(GameSceneControl.instance.intTienmuaPlayer);
 
                     int idChar = ManagerCharFocus.instance.IDSelectNow; //Lay id nhan vat select
-                    Vector3 post = transform.position;
 
                     // The hover preview is removed before the real character is created at the
                     // same position.
                     Destroy(preview);
-                    player = Instantiate(ManagerData.instance.charselect.charobj[idChar].Player, post, Quaternion.identity);
+                    player = Instantiate(ManagerData.instance.charselect.charobj[idChar].Player, transform.position, Quaternion.identity);
 
                     // Slasher and Player1 get slot and IDChar so the character can refer back to
                     // this slot.

@@ -26,7 +26,7 @@ public class Utils : MonoBehaviour
         // Negative amounts also show as "0".
         if (value <= 0)
         {
-            return kq = "0";
+            return "0";
         }
         if (value > 0)
         {
