@@ -20,7 +20,7 @@ public class CharBtnFocusHolder : MonoBehaviour, IDragHandler, IPointerDownHandl
     /// <summary>
     /// Readies the button for character k: its id, its price and the gold image, enabled again.
     /// </summary>
-    public void UpdateCharForcus(int k)
+    public void UpdateCharFocus(int k)
     {
         ID = k;
         txtTienMua.text = string.Empty + CharacterManager.instance.listChar[k].charobj[k].TienMua;

@@ -164,7 +164,7 @@ public class ChonItemHolder : MonoBehaviour
 
                 ManagerCharFocus.instance.ListBtn[i].charbtn[i].IDSelect = CharacterManager.instance.ListIDChon[i];
 
-                ManagerCharFocus.instance.ListHolder[i].UpdateCharForcus(CharacterManager.instance.ListIDChon[i]);
+                ManagerCharFocus.instance.ListHolder[i].UpdateCharFocus(CharacterManager.instance.ListIDChon[i]);
             }
         }
 

@@ -258,7 +258,7 @@ public class ChonItemManager : MonoBehaviour
     /// An id outside the list changes nothing. A new value reaches the text on the next
     /// Update.
     /// </summary>
-    public void UdpateItem(int id, int value)
+    public void UpdateItem(int id, int value)
     {
         for (int i = 0; i < ListItemChon.Count; i++)
         {

@@ -42,8 +42,8 @@ public class ControlAdRewardVideo : MonoBehaviour
             PlayerPrefs.SetInt("daxemQC", 1);
             PlayerPrefs.SetInt("xemQC", 1);
             // Read, add, write: 100 diamonds become 115.
-            int dimon = GamemanagerControll.instance.getDiamon() + 15;
-            GamemanagerControll.instance.setDiamon(dimon);
+            int diamon = GamemanagerControll.instance.getDiamon() + 15;
+            GamemanagerControll.instance.setDiamon(diamon);
             PanelSucssec.SetActive(true);
             PanelXemVideo.SetActive(false);
         }

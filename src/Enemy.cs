@@ -296,26 +296,26 @@ public class Enemy : MonoBehaviour
     /// Blinks the hit target off and on twice, 0.05 s apart. The target needs a SpriteRenderer, and
     /// it ends fully opaque white, which drops any tint.
     /// </summary>
-    public void nhapnhay1(GameObject k1)
+    public void nhapnhay1(GameObject target)
     {
-        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-        StartCoroutine(nhapnhay2(k1));
+        target.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+        StartCoroutine(nhapnhay2(target));
     }
-    public IEnumerator nhapnhay2(GameObject k1)
+    public IEnumerator nhapnhay2(GameObject target)
     {
         yield return new WaitForSeconds(0.05f);
-        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
-        StartCoroutine(nhapnhay3(k1));
+        target.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+        StartCoroutine(nhapnhay3(target));
     }
-    public IEnumerator nhapnhay3(GameObject k1)
+    public IEnumerator nhapnhay3(GameObject target)
     {
         yield return new WaitForSeconds(0.05f);
-        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-        StartCoroutine(nhapnhay4(k1));
+        target.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+        StartCoroutine(nhapnhay4(target));
     }
-    public IEnumerator nhapnhay4(GameObject k1)
+    public IEnumerator nhapnhay4(GameObject target)
     {
         yield return new WaitForSeconds(0.05f);
-        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+        target.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
     }
 }

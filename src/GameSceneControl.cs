@@ -443,14 +443,14 @@ public class GameSceneControl : MonoBehaviour {
 	/// the reminder and keeps the selection panel open.
 	/// </summary>
 	public void ClosePanelChonChar() {
-		bool temp = false;
+		bool daChon = false;
 		for (int i = 0; i < 10; i++) {
 			if (ManagerData.instance.charselect.charobj [i].Chon) {
-				temp = true;
+				daChon = true;
 			}
 		
 		}
-		if(temp){
+		if(daChon){
 			panelCharFucos.SetActive (true);
 			panelSelectChar.SetActive (false);
 			// Starting the waves here ties the level start to closing the character panel.

@@ -46,7 +46,7 @@ public class Menu : MonoBehaviour {
 		try{
 			MyAdvertisement.ShowBanner ();
 		}catch{};
-		StartCoroutine (cloesEffec ());
+		StartCoroutine (closeEffect ());
 
 		// Only matching values are handled; if sound and music differ, the buttons and volumes are
 		// left as they are.
@@ -72,7 +72,7 @@ public class Menu : MonoBehaviour {
 	/// <summary>
 	/// The play button appears after 1 s and the logo after 1.5 s in total.
 	/// </summary>
-	IEnumerator cloesEffec(){
+	IEnumerator closeEffect(){
 		AudioManager.instance.PlaySound (AudioSound.Capsicum);
 		yield return new WaitForSeconds (1.0f);
 		btnPlay.SetActive (true);

@@ -759,7 +759,7 @@ public class SelectLevelMap : MonoBehaviour {
                 }
                 int id = i / 2;
                 int soluong = ChonItemManager.instance.ListItemChon[id].itemChon[id].SoluongDamua + (i % 2 == 0 ? 1 : 3);
-                ChonItemManager.instance.UdpateItem(id, soluong);
+                ChonItemManager.instance.UpdateItem(id, soluong);
                 ManagerData.instance.ItemGamePlay.ItemPlay[id].Num = soluong;
             }
         }

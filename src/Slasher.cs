@@ -137,8 +137,8 @@ public class Slasher : MonoBehaviour
         {
             Mau += ManagerData.instance.ManagerGamePlay.inforItem.ItemMau;
             int id = ItemGameManager.instance.IDDragNow;
-            Vector3 vcITem = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
-            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity);
+            Vector3 pos = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
+            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, pos, Quaternion.identity);
             Destroy(effect,0.5f);
             ItemGameManager.instance.drag = false;
             // Disabling the item's collider stops a further exit from applying the same boost
@@ -148,8 +148,8 @@ public class Slasher : MonoBehaviour
         if (collision.tag == "itembaove")
         {
             int id = ItemGameManager.instance.IDDragNow;
-            Vector3 vcITem = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
-            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity);
+            Vector3 pos = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
+            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, pos, Quaternion.identity);
             Destroy(effect, 0.5f);
             Giap += ManagerData.instance.ManagerGamePlay.inforItem.ItemBaove;
             ItemGameManager.instance.drag = false;
@@ -158,8 +158,8 @@ public class Slasher : MonoBehaviour
         if (collision.tag == "itemtancong")
         {
             int id = ItemGameManager.instance.IDDragNow;
-            Vector3 vcITem = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
-            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, vcITem, Quaternion.identity);
+            Vector3 pos = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
+            GameObject effect = Instantiate(ManagerData.instance.ItemGamePlay.ItemPlay[id].effect, pos, Quaternion.identity);
             Destroy(effect, 0.5f);
             ItemGameManager.instance.drag = false;
             TanCong += ManagerData.instance.ManagerGamePlay.inforItem.ItemTangCong;

@@ -49,17 +49,17 @@ public class Utils : MonoBehaviour
 
     IEnumerator IERecieveCoin(int coin, Text txtcoin, int SoluongCoin)
     {
-        int couterCoin = 0;
+        int counterCoin = 0;
         // Each click moves a tenth of the amount, never less than 1. For example, 25 moves in
         // steps of 2, and the last step is 1.
-        int persionCoin = Mathf.Max(1, coin / 10);
+        int portion = Mathf.Max(1, coin / 10);
         // For zero or a negative amount the loop never runs, so the label is left unchanged.
-        while (couterCoin < coin)
+        while (counterCoin < coin)
         {
             AudioManager.instance.PlaySound(AudioSound.Click);
             // The last step is clamped so the total lands exactly on the amount.
-            int step = Mathf.Min(persionCoin, coin - couterCoin);
-            couterCoin += step;
+            int step = Mathf.Min(portion, coin - counterCoin);
+            counterCoin += step;
             // This is a local copy, so only the label changes and the caller's count does not.
             SoluongCoin += step;
             txtcoin.text = Utils.instance.coin(SoluongCoin);
@@ -74,13 +74,13 @@ public class Utils : MonoBehaviour
 
     IEnumerator IEExceptCoin(int coin, Text txtcoin, int SoluongCoin)
     {
-        int couterCoin = coin;
-        int persionCoin = Mathf.Max(1, coin / 10);
-        while (couterCoin > 0)
+        int counterCoin = coin;
+        int portion = Mathf.Max(1, coin / 10);
+        while (counterCoin > 0)
         {
             AudioManager.instance.PlaySound(AudioSound.Click);
-            int step = Mathf.Min(persionCoin, couterCoin);
-            couterCoin -= step;
+            int step = Mathf.Min(portion, counterCoin);
+            counterCoin -= step;
             SoluongCoin -= step;
             txtcoin.text = Utils.instance.coin(SoluongCoin);
             yield return new WaitForSeconds(0.03f);
@@ -94,19 +94,19 @@ public class Utils : MonoBehaviour
 
     IEnumerator IERecieveDiamon(int diamon, Text txtdiamon, int SoluongDiamon)
     {
-        int couterDiamon = 0;
+        int counterDiamon = 0;
         // Diamonds move a fifth per click, so a count takes about five clicks.
-        int persionCoin = Mathf.Max(1, diamon / 5);
-        while (couterDiamon < diamon)
+        int portion = Mathf.Max(1, diamon / 5);
+        while (counterDiamon < diamon)
         {
             AudioManager.instance.PlaySound(AudioSound.Click);
-            int step = Mathf.Min(persionCoin, diamon - couterDiamon);
-            couterDiamon += step;
+            int step = Mathf.Min(portion, diamon - counterDiamon);
+            counterDiamon += step;
             SoluongDiamon += step;
             txtdiamon.text = Utils.instance.coin(SoluongDiamon);
             yield return new WaitForSeconds(0.05f);
         }
-        if (couterDiamon == diamon)
+        if (counterDiamon == diamon)
         {
             Debug.Log("@@");
         }
@@ -119,13 +119,13 @@ public class Utils : MonoBehaviour
 
     IEnumerator IEExceptDiamon(int diamon, Text txtdiamon, int SoluongDiamon)
     {
-        int couterDiamon = diamon;
-        int persionCoin = Mathf.Max(1, diamon / 5);
-        while (couterDiamon > 0)
+        int counterDiamon = diamon;
+        int portion = Mathf.Max(1, diamon / 5);
+        while (counterDiamon > 0)
         {
             AudioManager.instance.PlaySound(AudioSound.Click);
-            int step = Mathf.Min(persionCoin, couterDiamon);
-            couterDiamon -= step;
+            int step = Mathf.Min(portion, counterDiamon);
+            counterDiamon -= step;
             SoluongDiamon -= step;
             txtdiamon.text = Utils.instance.coin(SoluongDiamon);
             yield return new WaitForSeconds(0.03f);
