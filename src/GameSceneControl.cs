@@ -476,7 +476,6 @@ public class GameSceneControl : MonoBehaviour {
 	/// Sets up the level timeline. TempNum is the total kill count needed to win, and the slider
 	/// shows progress through 250 ticks.
 	/// </summary>
-	[SerializeField]
 	public IEnumerator SetRoadEnemy() {
 
 		// The enemy counts are those of the level played (levelSelect), as CreateEnemy spawns them.

@@ -1,11 +1,14 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
 /// Holds ListInfor; FullInfor touches only element i of each entry's inforPlayer.
 /// </summary>
-public class GamemanagerGamePlay : UnityEngine.MonoBehaviour
+public class GamemanagerGamePlay : MonoBehaviour
 {
     public static GamemanagerGamePlay instance;
 
-    public System.Collections.Generic.List<GamemanagerInfor> ListInfor = new System.Collections.Generic.List<GamemanagerInfor>();
+    public List<GamemanagerInfor> ListInfor = new List<GamemanagerInfor>();
 
     private void Start()
     {

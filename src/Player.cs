@@ -245,8 +245,8 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Giap offsets each hit, so Mau 100, Giap 5 and value 20 leave Mau at 85. If Giap exceeds
-    /// value, Mau rises.
+    /// Giap takes up to the whole hit, so Mau 100, Giap 5 and value 20 leave Mau at 85. A hit
+    /// below Giap leaves Mau as it is.
     /// </summary>
     public void TruMauPlayer(int value)
     {
