@@ -146,10 +146,7 @@ public class Assets
 
         chonItemButton = Prefab("ChonItemButton");
         chonItemButton.AddComponent<Image>();
-        var chon = chonItemButton.AddComponent<ChonItemHolder>();
-        chon.imgTick = Part<Image>(chonItemButton, "imgTick");
-        chon.imgTick.gameObject.SetActive(false);
-        chon.txtSoLuongDamua = Part<Text>(chonItemButton, "txtSoLuongDamua");
+        Scenes.Wire(chonItemButton.AddComponent<ChonItemHolder>(), "imgTick");
 
         shopRow = Prefab("ShopRow");
         var row = shopRow.AddComponent<ItemHolder>();

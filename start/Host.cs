@@ -79,7 +79,7 @@ public static class Host
     // One line per active object of the scene; a Text also shows its text.
     public static void Show()
     {
-        foreach (var go in Engine.all.Where(g => g.live && !g.transform.root.gameObject.kept && g.activeInHierarchy))
+        foreach (var go in Engine.Live.Where(g => !g.transform.root.gameObject.kept && g.activeInHierarchy))
         {
             var text = go.GetComponent<Text>();
             Console.WriteLine(text != null ? go.name + ": " + text.text : go.name);
@@ -90,7 +90,7 @@ public static class Host
     public static MonoBehaviour Find(string spec)
     {
         var parts = spec.Split('#');
-        var all = Engine.all.Where(g => g.live).SelectMany(g => g.components).OfType<MonoBehaviour>()
+        var all = Engine.Live.SelectMany(g => g.components).OfType<MonoBehaviour>()
             .Where(c => c.GetType().Name == parts[0]).ToList();
         var found = parts.Length > 1 ? all.ElementAtOrDefault(int.Parse(parts[1]))
             : all.FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy);

@@ -1,7 +1,7 @@
 // Stand-in for Unity's built-in components that the scripts use: plain 2D physics (BoxCollider2D
 // as an axis-aligned box, Rigidbody2D velocity, Physics2D.Linecast, trigger enter and exit),
 // renderers that keep their fields, Animator states with their animation events, AudioSource
-// that keeps what played (no sound), Sprite and AudioClip as plain assets.
+// that plays nothing (no sound), Sprite and AudioClip as plain assets.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -159,7 +159,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public int played;
-        public void Play() { played++; }
+        public void Play() { }
     }
 }

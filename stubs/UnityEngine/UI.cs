@@ -2,14 +2,12 @@
 // scripts set; nothing is drawn.
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour { }
-
-    public class Text : Graphic
+    public class Text : Behaviour
     {
         public string text = "";
     }
 
-    public class Image : Graphic
+    public class Image : Behaviour
     {
         public Sprite sprite;
         public Sprite overrideSprite;
